@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using CDNBase;
+
+namespace ZenneRel
+{
+    public class ZenneRelSecurity
+    {
+        public string HASPKeyNumber;
+        public List<string> ProgramList;
+        public bool superUser;
+        public string Name;
+    }
+}
