@@ -1,4 +1,3 @@
-using Planners.API.Services;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

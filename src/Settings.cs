@@ -132,6 +132,13 @@ namespace ZenneRel
 
         public static string programIdXsaleConnectorPptima = "xsale-connector-optima";
 
+        public static string programIdFashionTabDocumentsGenerator = "FashionTabDocumentsGenerator";
+        public static string programIdWelbelioOConhpolImporter = "WelbelioO!ConhpolImporter";
+        public static string programIdWelbelioOGaldanixXmlImporter = "WelbelioO!GaldanixXmlImporter";
+        public static string programIdWelbelioOLanriBex = "WelbelioO!LanriBex";
+        public static string programIdWelbelioORavenOutdoorDocumentsGenerator = "WelbelioO!RavenOutdoorDocumentsGenerator";
+        public static string programWelbelioWorkflowGreenpointO = "WelbelioWorkflowGreenpoint!O";
+
         #endregion
 
         #region User Ids
@@ -215,6 +222,13 @@ namespace ZenneRel
         public static string userId_RENMETO = "RENMETO";
         public static string userId_TALRATOR = "TALRATOR";
         public static string userId_BELNOVIK = "BELNOVIK";
+        public static string userId_GreenPoint = "GreenPoint";
+        public static string userId_JOBSPLUS = "JOBSPLUS";
+        public static string userId_JalraNix = "JalraNix";
+        public static string userId_Multi_Gastro = "Multi_Gastro";
+        public static string userId_NordeDor = "NordeDor";
+        public static string userId_Nygus = "Nygus";
+        public static string userId_SportService = "SportService";
 
         #endregion
 

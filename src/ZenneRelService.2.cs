@@ -1,52 +1,6 @@
-using ADODB;
-using Common;
-using Common.Logic;
-using ZenneRel.Logic;
-using ZenneRel.Logic.AOCS;
-using ZenneRel.Logic.Comarch_MAG;
-using ZenneRel.Logic.Comarch_OPT;
-using ZenneRel.Logic.EDO;
-using ZenneRel.Logic.Talderix_WMS;
-using ZenneRel.Logic.Enova;
-using ZenneRel.Logic.ERPXL;
-using ZenneRel.Logic.ERPXL.Queues;
-using ZenneRel.Logic.TalderixModel;
-using ZenneRel.Logic.GoogleImagesApi;
-using ZenneRel.Logic.Jasper;
-using ZenneRel.Logic.Optima;
-using ZenneRel.Logic.Presta;
-using ZenneRel.Logic.SQL;
-using ZenneRel.Logic.TABAZA.Entity;
-using ZenneRel.Logic.TABAZA;
-using ZenneRel.Logic.TimeParticipation;
-using ZenneRel.Logic.VirtualDocumentsApi;
-using ZenneRel.Logic.Comarch_OPT.Remotes;
-using ZenneRel.Logic.Logs;
-using ZenneRel.Logic.Optima.Proxy;
-using ZenneRel.Logic.TalderixModel.DAL;
-using Optima.Common;
-using Optima.Common.AccessControl;
-using Optima.Common.AccessControl.Entity;
-using Optima.Common.AccessControl.Entity.Optima;
-using Optima.Common.AppInfo;
-using Optima.Common.PluginManagement;
-using Optima.Common.PluginManagement.Events;
-using Optima.Common.TimedPluginManager;
-using RabbitMQ.Client;
-using RabbitMQ.Client.Events;
-using RabbitMQ.Client.Exceptions;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.Mail;
-using Common.Logic.BaseLinker;
-using ZenneRel.Logic.Amazon;
-using ZenneRel.Logic.Amazon.SpAPIAuthentication;
-using static ZenneRel.Logic.ERPXL.Queues.SqlAlegroMengoApiSync;
-using Common.Logic.AmazonSqs;
-using Common.Logic.Ears;
-using static Common.Logic.StringLogic;
-using OperationAccessLevel = ZenneRel.Logic.OperationAccessLevel;
-using Common.Logic.Allegro;
 
 namespace ZenneRel {
     public partial class ZenneRelService {
@@ -309,8 +263,8 @@ namespace ZenneRel {
             ZenneRelSecurityList.Add(
                  new ZenneRelSecurity {
                      ProgramList = new List<string> {
-                         Settings.programIdWelbelioOMoreleService,
-                         Settings.programIdWelbelioOMoreleEksporter,
+                         Settings.programIdWelbelioODralelinService,
+                         Settings.programIdWelbelioODralelinEksporter,
                          Settings.programIdAlpoOCMImporter
                      },
                      HASPKeyNumber = "1435727415",
@@ -320,8 +274,8 @@ namespace ZenneRel {
             ZenneRelSecurityList.Add(
                  new ZenneRelSecurity {
                      ProgramList = new List<string> {
-                         Settings.programIdWelbelioOMoreleService,
-                         Settings.programIdWelbelioOMoreleEksporter,
+                         Settings.programIdWelbelioODralelinService,
+                         Settings.programIdWelbelioODralelinEksporter,
                          Settings.programIdAlpoOCMImporter
                      },
                      HASPKeyNumber = "1997996530",
@@ -342,8 +296,8 @@ namespace ZenneRel {
             ZenneRelSecurityList.Add(
                  new ZenneRelSecurity {
                      ProgramList = new List<string> {
-                         Settings.programIdWelbelioOMoreleService,
-                         Settings.programIdWelbelioOMoreleEksporter,
+                         Settings.programIdWelbelioODralelinService,
+                         Settings.programIdWelbelioODralelinEksporter,
                          Settings.programIdAlpoOCMImporter
                      },
                      HASPKeyNumber = "1047501311",
@@ -1312,7 +1266,7 @@ namespace ZenneRel {
                         Settings.programWelbelioODHL
                         },
                     HASPKeyNumber = Settings.haspId_5000012756,
-                    Name = Settings.userId_JWB,
+                    Name = Settings.userId_LORROTO,
                     superUser = false
                 });
 
@@ -1912,7 +1866,7 @@ namespace ZenneRel {
                      Settings.programIdWelbelioODPD,
                     },
                   HASPKeyNumber = Settings.haspId_1530380684,
-                  Name = Settings.userId_SyroZo, 
+                  Name = Settings.userId_Dis_Pack, 
                   superUser = false
               });
 
@@ -2095,7 +2049,7 @@ namespace ZenneRel {
 
             ZenneRelSecurityList.Add(
                 new ZenneRelSecurity {
-                    ProgramList = new List<string> { Settings.programWelbelioOTabazaPzImporter },
+                    ProgramList = new List<string> { Settings.programWelbelioOLorsatiaPzImporter },
                     HASPKeyNumber = Settings.haspId_5000013764 , 
                     Name = Settings.userId_AG, 
                     superUser = false
@@ -2103,7 +2057,7 @@ namespace ZenneRel {
 
             ZenneRelSecurityList.Add(
                  new ZenneRelSecurity {
-                     ProgramList = new List<string> { Settings.programWelbelioOTabazaPzImporter },
+                     ProgramList = new List<string> { Settings.programWelbelioOLorsatiaPzImporter },
                      HASPKeyNumber = Settings.haspId_5000013765 , 
                      Name = Settings.userId_AG, 
                      superUser = false
@@ -2112,7 +2066,7 @@ namespace ZenneRel {
 
             ZenneRelSecurityList.Add(
                  new ZenneRelSecurity {
-                     ProgramList = new List<string> { Settings.programWelbelioOTabazaPzImporter },
+                     ProgramList = new List<string> { Settings.programWelbelioOLorsatiaPzImporter },
                      HASPKeyNumber = Settings.haspId_1407086681,
                      Name = Settings.userId_AG ,
                      superUser = false
@@ -2522,7 +2476,7 @@ namespace ZenneRel {
             // Warehouse1/2 mark the source and target warehouse. OptimaDocumentType is the ERP
             // class, and OptimaKind is that class times 1000 plus a variant, e.g. 301 → 301000 for
             // the base document and 301002 for the value correction.
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.WydanieZewnetrzne,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.WZ,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2533,7 +2487,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "WZ"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.RezerwacjaOdbiorcy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.RO,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2557,7 +2511,7 @@ namespace ZenneRel {
                     Warehouse2 = true,
                     Symbol = "MM"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PrzyjecieZewnetrzne,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PZ,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2568,7 +2522,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "PZ"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PrzyjecieWewnetrzneProduktow,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PWP,
                 new AocsDocumentTypeRules {
                     Customer1 = false,
                     Customer2 = false,
@@ -2579,7 +2533,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "PWP"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FakturaZakupu,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FZ,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2592,7 +2546,7 @@ namespace ZenneRel {
                 });
             // The three purchase-invoice corrections share class 301 and differ only by variant 1,
             // 2 and 3 in OptimaKind.
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.KorektaIlosciowaFakturyZakupu,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FZKI,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2603,7 +2557,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "FZKI"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.KorektaWartosciowaFakturyZakupu,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FZKW,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2614,7 +2568,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "FZKW"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.KorektaStawiVatFakturyZakupu,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FZKV,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2627,7 +2581,7 @@ namespace ZenneRel {
                 });
             // Only this type and FakturaMarza set Customer3. The other types leave it at its
             // default.
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FakturaSprzedazy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FS,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2641,7 +2595,7 @@ namespace ZenneRel {
                 });
             // Same symbol "FS" as the plain sales invoice. Variant 007 in the kind is what
             // separates it.
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FakturaSprzedazyZParagonu,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FS_fromPA,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2652,7 +2606,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "FS"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PodkladkaInwentaryzacyjna,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.AI,
                 new AocsDocumentTypeRules {
                     Customer1 = false,
                     Customer2 = false,
@@ -2664,7 +2618,7 @@ namespace ZenneRel {
                     Symbol = "AI"
                 });
             // External issue and receipt require one customer only (Customer2 = false).
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.RozchodZewnetrzny,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.RW,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = false,
@@ -2675,7 +2629,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "RW"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PrzychodZewnetrzny,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PW,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = false,
@@ -2686,7 +2640,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "PW"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.ZamowienieDostwacy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.ZD,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = false,
@@ -2697,7 +2651,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "ZD"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.BilansOtwarcia,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.BO,
                 new AocsDocumentTypeRules {
                     Customer1 = false,
                     Customer2 = false,
@@ -2708,7 +2662,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "BOM"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.Paragon,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.PA,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2719,7 +2673,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "PA"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FakturaProFormy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FPF,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2733,7 +2687,7 @@ namespace ZenneRel {
             // The margin invoice uses exactly the same class, kind and symbol as FakturaSprzedazy,
             // so the ERP codes cannot tell the two apart. Only the enum key and Description
             // differ.
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FakturaMarza,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FSM,
                 new AocsDocumentTypeRules {
                     Customer1 = true,
                     Customer2 = true,
@@ -2747,7 +2701,7 @@ namespace ZenneRel {
                 });
             // Sales-invoice corrections set no required customers, unlike the purchase
             // corrections, which require two.
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.KorektaIlosciowaFakturySprzedazy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FAKI,
                 new AocsDocumentTypeRules {
                     Customer1 = false,
                     Customer2 = false,
@@ -2758,7 +2712,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "FAKI"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.KorektaWartosciowaFakturySprzedazy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FAKW,
                 new AocsDocumentTypeRules {
                     Customer1 = false,
                     Customer2 = false,
@@ -2769,7 +2723,7 @@ namespace ZenneRel {
                     Warehouse2 = false,
                     Symbol = "FAKW"
                 });
-            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.KorektaStawiVatFakturySprzedazy,
+            AocsDocumentTypeDic.Add(AocsDocument.DocumentTypes.FAKV,
                 new AocsDocumentTypeRules {
                     Customer1 = false,
                     Customer2 = false,

@@ -9,12 +9,9 @@ using System.Runtime.InteropServices;
 using ADODB;
 using CDNBase;
 using CDNHlmn;
-using CDNPlcfg;
 using iof = ZenneRel;
-using Common.Logic;
 using System.Data.Common;
 using System.Reflection;
-using ZenneRel.Enums;
 using ZenneRel.Services.Rabbit;
 using ZenneRel.Tools;
 using ZenneRel.LoginServices;
@@ -248,6 +245,54 @@ namespace ZenneRel
             Application = null;
         }
 
+        /// <summary>
+        /// Logs in for the client program programId through OptimaLoginAuto and then checks the
+        /// licence for the HASP key the application reports. A refused licence, like any failed
+        /// login, is reported, logged out and rethrown.
+        /// </summary>
+        public void Login(string programId, string? Operator, string? Haslo, string? Baza, string? OptimaPath, DateTime? today, out string HASPErrorDesc)
+        {
+            DateTime start = DateTime.Now;
+            _programId = programId;
+            _companyName = Baza;
+            _hasp = null;
+            try
+            {
+                OptimaLoginAuto(Operator, Haslo, Baza, OptimaPath, today, out HASPErrorDesc);
+                _optimaPath = Environment.CurrentDirectory;
+
+                // As in the print service: a blank or "0" key number falls back to the extended one.
+                _hasp = iLogin.Application.HASPKeyNumber.ToString();
+                if (string.IsNullOrWhiteSpace(_hasp) || _hasp == "0")
+                    _hasp = iLogin.Application.HASPKeyNumberEx.ToString();
+
+                ZenneRelSecurityCheck(programId, _hasp);
+            }
+            catch (Exception e)
+            {
+                RabbitService.SetRoutingKey(_hasp, _companyName, _programId);
+                RabbitService.SendLoginInfo(-1, string.Format("API {0}", AppVersion), e.Message, e.StackTrace, start);
+                OptimaLogout();
+                throw;
+            }
+
+            RabbitService.SetRoutingKey(_hasp, _companyName, _programId);
+            RabbitService.SendLoginInfo(1, string.Format("API {0}", AppVersion), null, null, start);
+            SessionStateChanged?.Invoke('I');
+        }
+
+        public void Logout()
+        {
+            sqlConnectionClose();
+            OptimaLogout();
+            SessionStateChanged?.Invoke('O');
+        }
+
+        private static string GetOptimaPath()
+        {
+            return RalmeDor.OptimaConnect.GetOptimaPath();
+        }
+
         public string OptimaPath
         {
             get
@@ -414,7 +459,7 @@ namespace ZenneRel
                 {
                     switch (jPKV7CodeCheck.JPKV7CodeCheckType)
                     {
-                        case JPKV7CodeCheckType.Zawsze:
+                        case JPKV7CodeCheckType.DodajZawsze:
                             int? idJPKV7 = sqlGetIdKodyJPKV7(jPKV7CodeCheck.JPKV7Code);
                             if (idJPKV7 == null)
                                 throw new Exception($"checkJPKV7Codes Nie znaleziono JPKV7 o kodzie {jPKV7CodeCheck.JPKV7Code}");

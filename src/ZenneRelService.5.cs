@@ -1,8 +1,5 @@
 using CDNBase;
 using CDNHlmn;
-using IOP_DBIMPLib;
-using IOP_SEKLib;
-using Common;
 using ADODB;
 using System;
 using System.Collections.Generic;
@@ -125,7 +122,7 @@ namespace ZenneRel
             return dt.Rows[0].Field<int?>("TrN_FaId");
         }
 
-        public bool TraNagDocumentExists(int documentId, int? documentType)
+        public bool TraNagDocumentExists(int documentId, int? documentType = null)
         {
             string sqlText = $@"select TrN_FaId
                             from CDN.Tranag with(nolock)

@@ -432,7 +432,7 @@ namespace ZenneRel
                 }
 
                 // A ZK without an issue date can get a default reservation date one year from now.
-                if (aocsDocument.UstawDomyslnaDateRezerwacji && aocsDocument.DocumentType.Value == AocsDocument.DocumentTypes.ZK && !aocsDocument.DataWystawienia.HasValue)
+                if (aocsDocument.UstawDomyslnaDateRezerwacji && aocsDocument.DocumentType.Value == AocsDocument.DocumentTypes.RO && !aocsDocument.DataWystawienia.HasValue)
                 {
                     o_iDokument.DataWys = DateTime.Now.AddYears(1);
                 }
@@ -552,7 +552,7 @@ namespace ZenneRel
                                  return new AocsDocumentElement
                                  {
                                      ArticleId = q.Key,
-                                     ElemIlosc = q.Value,
+                                     ElemIlosc = (double)q.Value,
                                  };
                              }));
 
@@ -1160,6 +1160,17 @@ namespace ZenneRel
                     throw;
                 }
             }
+        }
+
+        /// <summary>
+        /// Tells which errors forceAddDocument must not collect: faults of the runtime or of this
+        /// code (null reference, invalid cast, out of memory ...). The library's own messages
+        /// (plain Exception) and the ERP's COM errors, such as a lookup that finds no customer,
+        /// payer or attribute definition, are data errors and are collected.
+        /// </summary>
+        private static bool IsSystemException(Exception ex)
+        {
+            return ex is SystemException && !(ex is System.Runtime.InteropServices.COMException);
         }
 
         /// <summary>

@@ -1,26 +1,3 @@
-using ADODB;
-using Common;
-using Common.ExceptionHandling;
-using Common.Logging;
-using Common.Logic;
-using Common.QueueMenager;
-using Common.Structs;
-using Common.View.WinForms;
-using CDNBase;
-using CDNDave;
-using CDNHlmn;
-using CDNHeal;
-using CDNKH;
-using CDNLib;
-using CDNPlcfg;
-using CDNPrac;
-using CDNSlow;
-using CDNTwrb1;
-using CDNWypb;
-using CDNRVAT;
-using Optima.Common;
-using CDNDBIMPLib;
-
 namespace ZenneRel
 {
     public partial class ZenneRelService
@@ -56,10 +33,6 @@ namespace ZenneRel
         }
 
         #endregion Structs
-
-        #region Delegates
-        public delegate void SessionStateChangedHandler();
-        #endregion Delegates
 
         #region Enums
         /// <summary>

@@ -1,22 +1,16 @@
 using ADODB;
-using Common;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
-using Optima.Common;
 using CDNBase;
 using CDNHlmn;
 using CDNTwrb1;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data;
-using CDNKH;
-using CDNPrac;
 using System.Windows.Forms;
-using CDNPlcfg;
-using Common.Logic;
 
 namespace ZenneRel
 {
@@ -26,6 +20,49 @@ namespace ZenneRel
         public Dictionary<AocsDocument.DocumentTypes, AocsDocumentTypeRules> AocsDocumentTypeDic;
         public CDNHlmn.DokumentyHaMag OptimaDocumetnsQuictTmp;
         private static string _optimaPath;
+        private static CDNBase.ILogin iLogin;
+        protected static CDNBase.ApplicationClass Application;
+        private static string _appVersion;
+        private static string _hasp;
+        private static string _companyName;
+        private static string _programId;
+        private static LoginServices.ILoginService _loginService;
+        // Module flags of the standard login, set by the client before logging in (same defaults as
+        // RalmeDor.OptimaConnect).
+        public static bool modul_KP = false;
+        public static bool modul_KH = false;
+        public static bool modul_KHP = false;
+        public static bool modul_ST = false;
+        public static bool modul_FA = false;
+        public static bool modul_MAG_HANDEL = true;
+        public static bool modul_PK = false;
+        public static bool modul_PKXL = false;
+        public static bool modul_CRM = false;
+        public static bool modul_ANL = false;
+        public static bool modul_DET = false;
+        public static bool modul_BIU = false;
+        public static bool modul_SRW = false;
+        public static bool modul_ODB = false;
+        public static bool modul_KB = true;
+        public static bool modul_KBP = false;
+        public static bool modul_HAP = false;
+        // Module flags of the subscription login. When none is set, SubscriptionLoginModuleResolver
+        // derives the modules from the flags above.
+        public static bool modul_SUBSKRYPCJA_PODSTAWOWY = false;
+        public static bool modul_SUBSKRYPCJA_FINANSEBASIC = false;
+        public static bool modul_SUBSKRYPCJA_FINANSEPRO = false;
+        public static bool modul_SUBSKRYPCJA_LOGISTYKABASIC = false;
+        public static bool modul_SUBSKRYPCJA_LOGISTYKAPRO = false;
+        public static bool modul_SUBSKRYPCJA_RETAILBASIC = false;
+        public static bool modul_SUBSKRYPCJA_RETAILPRO = false;
+        public static bool modul_SUBSKRYPCJA_HRBASIC = false;
+        public static bool modul_SUBSKRYPCJA_HRPRO = false;
+        public static bool modul_SUBSKRYPCJA_DODATKOWY_FA = false;
+        public static bool modul_SUBSKRYPCJA_DODATKOWY_CRM = false;
+        public static bool modul_SUBSKRYPCJA_DODATKOWY_KH = false;
+        public static bool modul_SUBSKRYPCJA_DODATKOWY_OBD = false;
+        public static bool modul_SUBSKRYPCJA_DODATKOWY_OW = false;
+        public static bool modul_SUBSKRYPCJA_DODATKOWY_ST = false;
         private SqlConnection connection;
         private SqlConnection connection_DBConfig;
         private bool addDocumentGlobalTransation;
@@ -156,6 +193,115 @@ namespace ZenneRel
             return WSList;
         }
         #endregion
+        #region SQL: sqlConnectionOpen(), sqlConnectionClose(), sqlQuery, sqlQuery2, sqlExecuteNonQuery(2)
+
+        // The connection string given to the constructor is used; without one it is built from
+        // the ERP login, as RalmeDor.OptimaConnect does.
+        private SqlConnection sqlNewConnection()
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(connectionString))
+                    connectionString = RalmeDor.OptimaConnect.GetConnectionString(iLogin);
+                SqlConnection sqlConnection = new SqlConnection(connectionString);
+                sqlConnection.Open();
+                return sqlConnection;
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Błąd podczas ustanawiania połączenie sql: " + e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Opens the service's shared connection, which sqlQuery uses, unless it is already open.
+        /// </summary>
+        public void sqlConnectionOpen()
+        {
+            if (connection != null && connection.State != ConnectionState.Open)
+                sqlConnectionClose();
+            if (connection == null)
+                connection = sqlNewConnection();
+        }
+
+        public void sqlConnectionClose()
+        {
+            if (connection != null)
+            {
+                connection.Close();
+                connection = null;
+            }
+        }
+
+        /// <summary>
+        /// Runs the query on the shared connection, opening it when needed. It stays open until
+        /// sqlConnectionClose or logout.
+        /// </summary>
+        public DataTable sqlQuery(string query, List<SqlParameter> parameters = null)
+        {
+            sqlConnectionOpen();
+            return sqlFill(connection, query, parameters);
+        }
+
+        /// <summary>
+        /// Runs the query on a connection of its own, closed afterwards.
+        /// </summary>
+        public DataTable sqlQuery2(string query, List<SqlParameter> parameters = null)
+        {
+            using (SqlConnection sqlConnection = sqlNewConnection())
+            {
+                return sqlFill(sqlConnection, query, parameters);
+            }
+        }
+
+        private static DataTable sqlFill(SqlConnection sqlConnection, string query, List<SqlParameter> parameters)
+        {
+            DataSet ds = new DataSet();
+            var qu = new SqlDataAdapter(query, sqlConnection);
+            if (parameters != null)
+            {
+                qu.SelectCommand.Parameters.AddRange(parameters.ToArray());
+            }
+            qu.SelectCommand.CommandTimeout = 900;
+            qu.Fill(ds);
+            return ds.Tables[0];
+        }
+
+        public int sqlExecuteNonQuery(string query)
+        {
+            return sqlExecuteNonQuery2(query, null);
+        }
+
+        /// <summary>
+        /// Runs the statement on a connection of its own, closed afterwards, and returns the number
+        /// of rows affected.
+        /// </summary>
+        public int sqlExecuteNonQuery2(string query, List<SqlParameter> parameters)
+        {
+            using (SqlConnection sqlConnection = sqlNewConnection())
+            using (SqlCommand cmd = new SqlCommand(query, sqlConnection))
+            {
+                cmd.CommandTimeout = 6000;
+                if (parameters != null)
+                {
+                    cmd.Parameters.AddRange(parameters.ToArray());
+                }
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
+        #endregion
+
+        #region DebugConsoleWriteLine(string text)
+
+        private void DebugConsoleWriteLine(string text)
+        {
+            if (DebugConsole)
+                Console.WriteLine(text);
+        }
+
+        #endregion
+
         #region sqlUpdateBinaryData(int id, byte[] byteArray)
 
         public void sqlUpdateBinaryData(int id, byte[] byteArray)
@@ -458,7 +604,7 @@ WHERE [DAB_DABID] = {id}";
                 return;
             if (programId == Settings.programIdWelbelioOAtomStoreXmlLoaderWorker)
                 return;
-            if (programId == Settings.programIdWelbelioOMoreleService)
+            if (programId == Settings.programIdWelbelioODralelinService)
                 return;
             if (programId == Settings.programIdFashionTabDocumentsGenerator)
                 return;

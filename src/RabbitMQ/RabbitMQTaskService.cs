@@ -45,13 +45,7 @@ namespace ZenneRel.RabbitMQ
 
             // Overwrites the shared configuration, including any RoutingKey set earlier through
             // RabbitService.SetRoutingKey.
-            RabbitMqConfiguration.RequestedConnectionTimeout = 20000000;
-            RabbitMqConfiguration.RoutingKey = "p.talderix..{databasename}.{worker}.{system}.{actionCode}.{actionName}.0.1.{fguid}";
-            RabbitMqConfiguration.HostName = "rabbit1.status-hub.example";
-            RabbitMqConfiguration.Exchange = "talderix.workers.status.info";
-            RabbitMqConfiguration.Port = 5672;
-            RabbitMqConfiguration.UserName = "<RABBITMQ_USERNAME>";
-            RabbitMqConfiguration.Password = "<RABBITMQ_PASSWORD>";
+            RabbitMqClient.InitConfiguration();
             _client = null;
         }
 

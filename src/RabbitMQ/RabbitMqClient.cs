@@ -45,6 +45,20 @@ namespace ZenneRel.RabbitMQ
             _properties.Persistent = true;
         }
 
+        /// <summary>
+        /// The workflow configuration: the status brokers' settings, shared by every client.
+        /// </summary>
+        internal static void InitConfiguration()
+        {
+            RabbitMqConfiguration.RequestedConnectionTimeout = 20000000;
+            RabbitMqConfiguration.RoutingKey = "p.talderix..{databasename}.{worker}.{system}.{actionCode}.{actionName}.0.1.{fguid}";
+            RabbitMqConfiguration.HostName = "rabbit1.status-hub.example";
+            RabbitMqConfiguration.Exchange = "talderix.workers.status.info";
+            RabbitMqConfiguration.Port = 5672;
+            RabbitMqConfiguration.UserName = "<RABBITMQ_USERNAME>";
+            RabbitMqConfiguration.Password = "<RABBITMQ_PASSWORD>";
+        }
+
         public void Publish(string message, string databasename, string workerName, string systemName = null, string actionCode = null, string actionName = null, string fguid = null)
         {
             byte[] messagebuffer = Encoding.UTF8.GetBytes(message);

@@ -4,7 +4,7 @@ namespace ZenneRel.RabbitMQ
 {
     /// <summary>
     /// Envelope that is serialised to JSON and published. Its computed properties are included as
-    /// well.
+    /// well: DataContractJsonSerializer writes only read/write properties, hence their empty setters.
     /// </summary>
     public class TaskExecutionMessage
     {
@@ -27,16 +27,16 @@ namespace ZenneRel.RabbitMQ
         /// Order matters: a schedule date outranks ResponseId. For example, ResponseId 5 with a
         /// schedule date gives "Scheduled". TaskResponse must be non-null whenever TaskDetails is.
         /// </summary>
-        public string Status { get => TaskDetails == null ? "Unkown" : (TaskResponse.ResponseId == null && TaskResponse.ProcessScheduleDate == null ? "New" : (TaskResponse.ProcessScheduleDate != null ? "Scheduled" : (TaskResponse.ResponseId >= 0 ? "Done" : (TaskResponse.ResponseId < 0 ? "Failure" : "Exception")))); }
+        public string Status { get => TaskDetails == null ? "Unkown" : (TaskResponse.ResponseId == null && TaskResponse.ProcessScheduleDate == null ? "New" : (TaskResponse.ProcessScheduleDate != null ? "Scheduled" : (TaskResponse.ResponseId >= 0 ? "Done" : (TaskResponse.ResponseId < 0 ? "Failure" : "Exception")))); set { } }
         /// <summary>
         /// Measured up to the moment of reading, that is serialisation time. It is -1 when there is
         /// no start time.
         /// </summary>
-        public long WorkerProcessingTimeMiliseconds { get { return TaskDetails.WorkerDateStart == null ? -1 : (long)(DateTime.Now - TaskDetails.WorkerDateStart.GetValueOrDefault()).TotalMilliseconds; } }
+        public long WorkerProcessingTimeMiliseconds { get { return TaskDetails.WorkerDateStart == null ? -1 : (long)(DateTime.Now - TaskDetails.WorkerDateStart.GetValueOrDefault()).TotalMilliseconds; } set { } }
         /// <summary>
         /// Seconds from the process date to the response date. It is -1 when the response has no
         /// date.
         /// </summary>
-        public long TotalProcessingTimeSeconds { get { return (TaskDetails.ProcessDate != null && TaskResponse.ResponseDate != null) ? (long)(TaskResponse.ResponseDate - TaskDetails.ProcessDate).Value.TotalSeconds : -1; } }
+        public long TotalProcessingTimeSeconds { get { return (TaskDetails.ProcessDate != null && TaskResponse.ResponseDate != null) ? (long)(TaskResponse.ResponseDate - TaskDetails.ProcessDate).Value.TotalSeconds : -1; } set { } }
     }
 }

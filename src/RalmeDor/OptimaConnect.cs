@@ -1,5 +1,4 @@
 using CDNTwrb1;
-using Common.Logic;
 using ZenneRel;
 using ZenneRel.Tools;
 using System;
@@ -378,9 +377,18 @@ namespace RalmeDor
 
         public static string GetConnectionString()
         {
-            string[] tabConnection = ((ADODB._Connection)iLogin.GetConnection(0)).ConnectionString.Split(';');
+            connectionString = GetConnectionString(iLogin);
+            return connectionString;
+        }
 
-            connectionString = string.Empty;
+        /// <summary>
+        /// Builds the SQL connection string from the ADO connection of the given ERP login.
+        /// </summary>
+        public static string GetConnectionString(ILogin login)
+        {
+            string[] tabConnection = ((ADODB._Connection)login.GetConnection(0)).ConnectionString.Split(';');
+
+            string connectionString = string.Empty;
 
             int liczba = 5;
             foreach (string str in tabConnection)

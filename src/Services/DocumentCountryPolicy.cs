@@ -1,6 +1,4 @@
 using System;
-using ADODB;
-using IOP_Twrb2Lib;
 
 namespace ZenneRel.Services
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using ZenneRel.RabbitMQ;
-using Optima;
 
 namespace ZenneRel.Services.Rabbit
 {
@@ -58,8 +57,8 @@ namespace ZenneRel.Services.Rabbit
             }
 
             // This assignment only changes the shared configuration. RabbitMQTaskService's
-            // constructor assigns its own RoutingKey, and the client reads the key when it is
-            // created.
+            // constructor assigns its own RoutingKey (SendInfo puts this one back), and the client
+            // reads the key when it is created.
             RabbitMqConfiguration.RoutingKey = routingKey;
         }
 
@@ -75,7 +74,10 @@ namespace ZenneRel.Services.Rabbit
             {
                 if (_rabbitMQTaskService == null)
                 {
+                    // The new service's constructor overwrites the key SetRoutingKey set; it is put back.
+                    var routingKey = RabbitMqConfiguration.RoutingKey;
                     Init();
+                    RabbitMqConfiguration.RoutingKey = routingKey;
                 }
                 int id = Process.GetCurrentProcess().Id;
 

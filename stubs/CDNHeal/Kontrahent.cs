@@ -1,0 +1,36 @@
+// Stand-in for the ERP's API (CDNHeal), written from this library's calls: customers.
+using CDNBase;
+
+namespace CDNHeal
+{
+    public interface IPodmiot
+    {
+        int ID { get; }
+        string Email { get; }
+    }
+
+    public interface IKontrahent
+    {
+        IWaluta Waluta { get; }
+        int Algorytm { get; }
+    }
+
+    public interface IWaluta
+    {
+        string Symbol { get; }
+    }
+
+    public class KontrahentClass : Obiekt, IKontrahent, IPodmiot
+    {
+        public string Kod { get; set; }
+        public string Nip { get; set; }
+        public string Email { get; set; }
+        public int Algorytm { get; set; }
+        public IWaluta Waluta { get; } = new WalutaClass();
+    }
+
+    public class WalutaClass : IWaluta
+    {
+        public string Symbol { get; set; }
+    }
+}
