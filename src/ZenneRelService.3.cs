@@ -107,7 +107,7 @@ namespace ZenneRel
                 // stored.
                 if (today?.Day != DateTime.Today.Day || today?.Month != DateTime.Today.Month || today?.Year != DateTime.Today.Year)
                 {
-                    double diffDays = (DateTime.Today - (DateTime)today).TotalDays;
+                    double diffDays = (DateTime.Today - ((DateTime)today).Date).TotalDays;
                     double applicationToday = Application.AppToday - diffDays;
                     int intDate = Convert.ToInt32(applicationToday);
                     Application.AppToday = (double)intDate;
@@ -521,6 +521,48 @@ namespace ZenneRel
             }
         }
 
+        /// <summary>
+        /// Sets each JPK_V7 code on the document as the attribute of that code, with the code as its
+        /// value. The caller saves the document; the definitions are read in a session of their own.
+        /// </summary>
+        private void setJPKV7Attributes(IDokumentHaMag dokumentHaMag, List<string> JPKV7Codes)
+        {
+            CDNBase.ICollection definicje = (CDNBase.ICollection)iLogin.CreateSession().CreateObject("CDN.DefAtrybuty", null);
+            foreach (string kod in JPKV7Codes)
+                SetDocumentAttribute(definicje, dokumentHaMag, kod, kod);
+        }
+
+        /// <summary>
+        /// Sets the document attribute of the given definition code: an attribute the document
+        /// already has gets the value, otherwise one is added. A code without a definition throws.
+        /// </summary>
+        private static void SetDocumentAttribute(CDNBase.ICollection definicje, IDokumentHaMag dokument, string kod, string wartosc)
+        {
+            CDNTwrb1.DefAtrybut definicja;
+            try
+            {
+                definicja = (CDNTwrb1.DefAtrybut)definicje["DeA_Kod = '" + EscapeSqlText(kod) + "'"];
+            }
+            catch (Exception)
+            {
+                throw new Exception(string.Format("Brak definicji atrybutu '{0}'", kod));
+            }
+            CDNTwrb1.IDokAtrybut atrybut = dokument.Atrybuty.Cast<CDNTwrb1.IDokAtrybut>().FirstOrDefault(a => a.DeAID == definicja.ID)
+                ?? (CDNTwrb1.IDokAtrybut)dokument.Atrybuty.AddNew(null);
+            atrybut.DeAID = definicja.ID;
+            atrybut.Wartosc = wartosc;
+        }
+
+        /// <summary>
+        /// Id of the JPK_V7 code in the ERP's JPK_V7 code dictionary, or null when it is not there.
+        /// </summary>
+        private int? sqlGetIdKodyJPKV7(string code)
+        {
+            DataTable dt = sqlQuery("SELECT TOP 1 KV7_KV7ID FROM CDN.KodyJPKV7 WITH(NOLOCK) WHERE KV7_Kod = @Kod",
+                new List<SqlParameter> { new SqlParameter("@Kod", code) });
+            return dt.Rows.Count > 0 ? dt.Rows[0].Field<int?>(0) : null;
+        }
+
         public AocsAddFullyDocumentReturn GeneratePWPandRWSByRO(int roId)
         {
             try
@@ -651,6 +693,36 @@ namespace ZenneRel
 
                 sqlConnectionClose();
             }
+        }
+
+        /// <summary>
+        /// Adds the document with the kind and type its DocumentType has in AocsDocumentTypeDic,
+        /// confirmed at once. Only the customers and warehouses that type takes are used: buyer and
+        /// recipient are found by their codes, the payer and the warehouses go on by code. Returns
+        /// the new document's id and full number.
+        /// </summary>
+        public AocsAddFullyDocumentReturn AddFullyDocumentGetAocsAddFullyDocumentReturn(AocsDocument aocsDocument, AocsAddFullyRules rules)
+        {
+            AocsDocumentTypeRules typeRules = AocsDocumentTypeDic[aocsDocument.DocumentType.Value];
+            if (!typeRules.Customer3)
+                aocsDocument.KontrahentPlatnik = null;
+            if (!typeRules.Warehouse1)
+                aocsDocument.MagazynZrodlowy = null;
+            if (!typeRules.Warehouse2)
+                aocsDocument.MagazynDocelowy = null;
+
+            int? customerId(bool required, AocsCustomer customer)
+            {
+                if (!required || string.IsNullOrWhiteSpace(customer?.Akronim))
+                    return null;
+                this.LoadCustomers();
+                return this.GetCustomerId(customer.Akronim) ?? throw new Exception(string.Format("Brak kontrahenta o akronimie '{0}'", customer.Akronim));
+            }
+
+            IDokumentHaMag dokument = AddDocument(aocsDocument, typeRules.OptimaKind, typeRules.OptimaDocumentType, false,
+                customerId(typeRules.Customer1, aocsDocument.Kontrahent), customerId(typeRules.Customer2, aocsDocument.KontrahentOdbiorca),
+                true, true, (int)DocumentStates.zatwierdzony, true, 0, false, false, rules);
+            return new AocsAddFullyDocumentReturn { Id = dokument.ID, Number = dokument.NumerPelny };
         }
 
         public int generateFA_From_WZ(int wzId)
@@ -785,6 +857,20 @@ namespace ZenneRel
             rodzajDokumentu = resRodzajDokumentu;
             return createdWzIdLst;
 
+        }
+
+        /// <summary>
+        /// Sets the attributes (code, value) on the saved document with the given id, of the given
+        /// type when one is given, and saves the session.
+        /// </summary>
+        public void SaveAttributes(int documentId, Dictionary<string, string> attributes, int? documentType, AdoSession session)
+        {
+            IDokumentHaMag dokument = (IDokumentHaMag)((DokumentyHaMag)session.CreateObject("CDN.DokumentyHaMag", null))[
+                "[TrN_TrNID]=" + documentId + (documentType.HasValue ? " and [TrN_TypDokumentu]=" + documentType.Value : "")];
+            CDNBase.ICollection definicje = (CDNBase.ICollection)session.CreateObject("CDN.DefAtrybuty", null);
+            foreach (var attribute in attributes)
+                SetDocumentAttribute(definicje, dokument, attribute.Key, attribute.Value);
+            session.Save();
         }
     }
 }

@@ -133,6 +133,44 @@ namespace ZenneRel
             }
         }
 
+        /// <summary>
+        /// The group with this full path ("\ " separator) in column GIDNumer; no row when there is none.
+        /// </summary>
+        private System.Data.DataTable GetArticleGroupByPath(string groupPath) {
+            return sqlQuery("select top 1 GIDNumer from cdn.TwrGrupyView where RTRIM(LTRIM(Sciezka)) like @Sciezka",
+                new List<SqlParameter> { new SqlParameter("@Sciezka", groupPath) });
+        }
+
+        /// <summary>
+        /// Reads the article groups through the given session, for GetArticleGroupClass.
+        /// </summary>
+        private void LoadArticleGroups(CDNBase.AdoSession session) {
+            ArticleGroups = (CDNTwrb1.TwrGrupy)session.CreateObject("CDN.TwrGrupy", null);
+        }
+
+        /// <summary>
+        /// The loaded group with this code, or null when there is none.
+        /// </summary>
+        private CDNTwrb1.ITwrGrupa GetArticleGroupClass(string groupCode) {
+            try {
+                return (CDNTwrb1.ITwrGrupa)((CDNBase.IAdoCollection)ArticleGroups)["TwG_Kod like '" + groupCode?.Replace("'", "''") + "'"];
+            } catch {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The loaded group with this code directly under the group with the parent's code, or null.
+        /// </summary>
+        private CDNTwrb1.ITwrGrupa GetArticleGroupClass(string groupCode, string parentGroupCode) {
+            CDNTwrb1.ITwrGrupa parent = GetArticleGroupClass(parentGroupCode);
+            try {
+                return (CDNTwrb1.ITwrGrupa)((CDNBase.IAdoCollection)ArticleGroups)["[TwG_Kod] like '" + groupCode?.Replace("'", "''") + "' and [TwG_GRONumer] = " + parent.GIDNumer];
+            } catch {
+                return null;
+            }
+        }
+
         ///<summary>
         ///Zmień grupę podstawową karty
         ///</summary>
@@ -209,6 +247,10 @@ namespace ZenneRel
 
         public int SaveArticle(AocsArticle aocsArticle,bool ignorePriceError=false) {
             int result = -1;
+            // Missing attribute definitions are added first: the card's attributes need them.
+            if (aocsArticle.Atrybuty!=null && aocsArticle.Atrybuty.Count>0) {
+                AddArticleAttibutesDefinitions(aocsArticle.Atrybuty);
+            }
             if (this.ArticleExists(aocsArticle.Kod)) {
                 result = EditArticle(aocsArticle,false,ignorePriceError);
             } else {
@@ -224,16 +266,43 @@ namespace ZenneRel
 
                 result = AddArticle2(aocsArticle, ignorePriceError);
             }
-            // Attribute definitions and binary data are written after the card is saved, in
-            // separate calls, so a failure here leaves the card already stored.
-            if (aocsArticle.Atrybuty!=null && aocsArticle.Atrybuty.Count>0) {
-                AddArticleAttibutesDefinitions(aocsArticle.Atrybuty);
-            }
+            // Binary data are written after the card is saved, in a separate call, so a failure
+            // here leaves the card already stored.
             if (aocsArticle.BinaryDatas != null && aocsArticle.BinaryDatas.Count > 0) {
                 SaveBinaryData(aocsArticle.BinaryDatas, true, true);
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// True when an article card with this code exists.
+        /// </summary>
+        public bool ArticleExists(string articleCode) {
+            var session = iLogin.CreateSession();
+            try {
+                return ((CDNBase.ICollection)session.CreateObject("CDN.Towary", null))[string.Format("[Twr_Kod] ='{0}'", articleCode?.Replace("'", "''"))] != null;
+            } catch {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Adds the attribute definitions whose codes do not exist yet, named by their code.
+        /// </summary>
+        public void AddArticleAttibutesDefinitions(List<AocsAttribute> attributes) {
+            var session = iLogin.CreateSession();
+            CDNBase.ICollection def_atryb = (CDNBase.ICollection)session.CreateObject("CDN.DefAtrybuty", null);
+            foreach (string kod in attributes.Select(a => a.Kod).Where(k => !string.IsNullOrWhiteSpace(k)).Distinct(StringComparer.OrdinalIgnoreCase)) {
+                try {
+                    _ = def_atryb["[DeA_Kod] like '" + kod.Replace("'", "''") + "'"];
+                } catch {
+                    CDNTwrb1.DefAtrybut defAtrybut = (CDNTwrb1.DefAtrybut)def_atryb.AddNew(null);
+                    defAtrybut.Kod = kod;
+                    defAtrybut.Nazwa = kod;
+                }
+            }
+            session.Save();
         }
 
         public void SaveBinaryData(List<AocsBinaryData> binaryDataList,bool overwriteByFileName,bool addNewFile) {
@@ -319,6 +388,15 @@ namespace ZenneRel
             }
         }
 
+        /// <summary>
+        /// Number of the price type with this name (the card's TwC_TwCNumer), or null when there is none.
+        /// </summary>
+        private int? sqlGetArticlePriceLp(string priceName) {
+            DataTable table = sqlQuery("SELECT TOP 1 DfC_Lp FROM CDN.DefCeny WITH(NOLOCK) WHERE DfC_Nazwa = @Nazwa",
+                new List<SqlParameter> { new SqlParameter("@Nazwa", priceName) });
+            return table.Rows.Count > 0 ? Convert.ToInt32(table.Rows[0][0]) : (int?)null;
+        }
+
         public int AddArticle(AocsArticle aocsArticle, bool addGrupaPelnaSciezka) {
             return AddArticle(aocsArticle, addGrupaPelnaSciezka, false);
         }
@@ -333,10 +411,10 @@ namespace ZenneRel
                 if (nt.Rows.Count > 0) {
                     aocsArticle.GrupaId = (int)nt.Rows[0][0];
                 } else {
-                    if (addGrupaPelnaSciezka) {
-                        throw new Exception("TODO");
+                    if (!addGrupaPelnaSciezka) {
+                        throw new Exception("Brak grupy towarowej '" + aocsArticle.GrupaPelnaSciezka + "'");
                     }
-                    throw new Exception("Brak grupy towarowej '" + aocsArticle.GrupaPelnaSciezka + "'");
+                    aocsArticle.GrupaId = AddArticleGroupFullPath(aocsArticle.GrupaPelnaSciezka.Trim(), null, false, null);
 
                 }
             }
@@ -435,7 +513,9 @@ namespace ZenneRel
                 towar.Stawka = aocsArticle.VATspr;
 
                 towar.StawkaZak = aocsArticle.VATzak;
-                towar.WagaKG = aocsArticle.WagaKG;
+                if (aocsArticle.WagaKG != -1) {
+                    towar.WagaKG = aocsArticle.WagaKG;
+                }
 
                 string sspace; 
                 // The padding gives the form the card expects back: 23 becomes "23.00 %", 8
@@ -622,10 +702,10 @@ namespace ZenneRel
                 if (nt.Rows.Count > 0) {
                     aocsArticle.GrupaId = (int)nt.Rows[0][0];
                 } else {
-                    if (addGrupaPelnaSciezka) {
-                        throw new Exception("TODO");
+                    if (!addGrupaPelnaSciezka) {
+                        throw new Exception("Brak grupy towarowej '" + aocsArticle.GrupaPelnaSciezka + "'");
                     }
-                    throw new Exception("Brak grupy towarowej '" + aocsArticle.GrupaPelnaSciezka + "'");
+                    aocsArticle.GrupaId = AddArticleGroupFullPath(aocsArticle.GrupaPelnaSciezka.Trim(), null, false, null);
 
                 }
             }
@@ -810,7 +890,39 @@ namespace ZenneRel
         }
 
         
+        /// <summary>
+        /// Reads the customers through a new session (SesjaTmp), so look-ups see the database as it is now.
+        /// </summary>
+        public void LoadCustomers() {
+            SesjaTmp = iLogin.CreateSession();
+            Customers = (CDNBase.ICollection)SesjaTmp.CreateObject("CDN.Kontrahenci", null);
+        }
+
+        /// <summary>
+        /// Id of the loaded customer with the given code, or null when there is none.
+        /// </summary>
+        public int? GetCustomerId(string akronim) {
+            try {
+                return ((CDNHeal.IPodmiot)Customers["Knt_Kod = '" + akronim?.Replace("'", "''") + "'"]).ID;
+            } catch {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The customer with the given code, or null when there is none.
+        /// </summary>
+        public CDNHeal.IKontrahent GetCustomer(string customerCode) {
+            LoadCustomers();
+            try {
+                return (CDNHeal.IKontrahent)Customers["Knt_Kod = '" + customerCode?.Replace("'", "''") + "'"];
+            } catch {
+                return null;
+            }
+        }
+
         public CDNHeal.IKontrahent GetCustomerByNip(string Nip) {
+            LoadCustomers();
             try {
                 // A null NIP throws inside the try and also yields null.
                 return (CDNHeal.IKontrahent) Customers["Knt_Nip = '" + Nip.Replace("-", "").Replace("'", "''") + "'"];

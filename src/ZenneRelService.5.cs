@@ -176,6 +176,78 @@ namespace ZenneRel
             return TraNagDocumentExists(documentId, (int?)documentType);
         }
 
+        #region xCBL: loadAocsDaneFirmowe(), getOperatorWystawilIdByDocumentId, getOperatorName, getKrajIsoByCustomerId
+
+        /// <summary>
+        /// Reads the company's own data (the seller of the xCBL documents) from the company database.
+        /// </summary>
+        public void loadAocsDaneFirmowe()
+        {
+            DataTable dt = sqlQuery(@"select top 1 Fir_Nazwa1, Fir_NIP, Fir_Ulica, Fir_NrDomu, Fir_NrLokalu, Fir_KodPocztowy, Fir_Miasto, Fir_KrajISO
+                            from CDN.Firma with(nolock)");
+            if (dt == null || dt.Rows.Count == 0)
+            {
+                throw new Exception("Nie odnaleziono danych firmy w bazie Optimy");
+            }
+            DataRow row = dt.Rows[0];
+            aocsDaneFirmowe = new AocsDaneFirmowe
+            {
+                Nazwa = row["Fir_Nazwa1"] as string,
+                Nip = row["Fir_NIP"] as string,
+                Ulica = row["Fir_Ulica"] as string,
+                NrDomu = row["Fir_NrDomu"] as string,
+                NrLokalu = row["Fir_NrLokalu"] as string,
+                KodPocztowy = row["Fir_KodPocztowy"] as string,
+                Miasto = row["Fir_Miasto"] as string,
+                KrajISO = row["Fir_KrajISO"] as string
+            };
+        }
+
+        /// <summary>
+        /// The operator who issued the document; null when none is recorded.
+        /// </summary>
+        public int? getOperatorWystawilIdByDocumentId(int documentId)
+        {
+            List<SqlParameter> parameters = new List<SqlParameter>();
+            parameters.Add(new SqlParameter("@Id", documentId));
+            DataTable dt = sqlQuery("select TrN_OpeZalID from CDN.TraNag with(nolock) where TrN_TrNID = @Id", parameters);
+            if (dt == null || dt.Rows.Count == 0 || dt.Rows[0][0] is DBNull)
+            {
+                return null;
+            }
+            return Convert.ToInt32(dt.Rows[0][0]);
+        }
+
+        /// <summary>
+        /// The operator's name. Operators are kept in the configuration database
+        /// (connectionString_DBConfig), reached through its own connection, opened once.
+        /// </summary>
+        public string getOperatorName(int operatorId)
+        {
+            if (connection_DBConfig == null)
+            {
+                connection_DBConfig = new SqlConnection(connectionString_DBConfig);
+                connection_DBConfig.Open();
+            }
+            List<SqlParameter> parameters = new List<SqlParameter>();
+            parameters.Add(new SqlParameter("@Id", operatorId));
+            DataTable dt = sqlFill(connection_DBConfig, "select Ope_Nazwisko from CDN.Operatorzy with(nolock) where Ope_OpeID = @Id", parameters);
+            return dt.Rows.Count == 0 ? string.Empty : dt.Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// The contractor's ISO country code; null when the contractor is not found.
+        /// </summary>
+        public string getKrajIsoByCustomerId(int customerId)
+        {
+            List<SqlParameter> parameters = new List<SqlParameter>();
+            parameters.Add(new SqlParameter("@Id", customerId));
+            DataTable dt = sqlQuery("select Knt_KrajISO from CDN.Kontrahenci with(nolock) where Knt_KntId = @Id", parameters);
+            return dt == null || dt.Rows.Count == 0 ? null : dt.Rows[0][0] as string;
+        }
+
+        #endregion
+
         public string GenerateXMLFromXMLAndSalesOrderAccepted(int documentId, string sellerIdent, string savePath, Dictionary<string, string> jmOEDic,
           string newForeignNumber = "", string xmlSource = "OrderResponse.xml",
           string AttributeName_REQUESTEDDELIVERYDATE = "REQUESTEDDELIVERYDAT",

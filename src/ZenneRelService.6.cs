@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 
@@ -163,7 +165,7 @@ namespace ZenneRel
                     // exceptions and all errors in normal mode are rethrown.
                     if (forceAddDocument && !IsSystemException(ex))
                     {
-                        errorMessage.AppendFormat("Podmiot {0}:", aocsDocument.Kontrahent.Akronim);
+                        errorMessage.AppendFormat("Podmiot {0}:", aocsDocument.Kontrahent?.Akronim);
                         errorMessage.Append(ex.Message);
                         errorMessage.Append("; ");
                     }
@@ -343,7 +345,7 @@ namespace ZenneRel
                 {
                     if (forceAddDocument && !IsSystemException(ex))
                     {
-                        errorMessage.AppendFormat("Odbiorca {0}:", aocsDocument.Kontrahent.Akronim);
+                        errorMessage.AppendFormat("Odbiorca {0}:", aocsDocument.KontrahentOdbiorca?.Akronim);
                         errorMessage.Append(ex.Message);
                         errorMessage.Append("; ");
                     }
@@ -1179,6 +1181,84 @@ namespace ZenneRel
         private static string EscapeSqlText(string value)
         {
             return value?.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// A customer counts as filled when it carries a name, address or NIP to copy; one given
+        /// only by its code leaves the ERP customer's data on the document (FS-8073).
+        /// </summary>
+        private static bool AocsCustomerIsFill(AocsCustomer customer)
+        {
+            return new[] { customer.Nazwa1, customer.Nazwa2, customer.Nazwa3, customer.Ulica, customer.NrDomu, customer.NrLokalu,
+                customer.KodPocztowyZKreska, customer.Miasto, customer.Wojewodztwo, customer.Kraj, customer.Nip, customer.NipE }
+                .Any(value => !string.IsNullOrWhiteSpace(value));
+        }
+
+        /// <summary>
+        /// Sets a property by name on an ERP object whose type is not known here (the numerator).
+        /// </summary>
+        private static void SetProperty(object target, string propertyName, object value)
+        {
+            target.GetType().InvokeMember(propertyName, System.Reflection.BindingFlags.SetProperty, null, target, new[] { value });
+        }
+
+        /// <summary>
+        /// Adds one entry of the document store (OBD) in the given session. Without saveSession
+        /// the caller saves the session.
+        /// </summary>
+        public CDNBase.DokumentOBD AddDocument(CDNBase.AdoSession session, bool saveSession, AocsDocumentOBD aocsDocumentOBD)
+        {
+            var dokumentOBD = (CDNBase.DokumentOBD)((CDNBase.ICollection)session.CreateObject("CDN.DokumentyOBD", null)).AddNew(null);
+            dokumentOBD.DocumentODBType = (int)aocsDocumentOBD.DocumentODBType;
+            dokumentOBD.PodmiotType = (int)aocsDocumentOBD.PodmiotType;
+            dokumentOBD.PodmiotId = aocsDocumentOBD.PodmiotId;
+            dokumentOBD.CustomerCode = aocsDocumentOBD.CustomerCode;
+            dokumentOBD.CatalogId = aocsDocumentOBD.CatalogId;
+            dokumentOBD.SchemaName = aocsDocumentOBD.SchemaName;
+            dokumentOBD.DocumentSymbol = aocsDocumentOBD.DocumentSymbol;
+            dokumentOBD.ForeignNumber = aocsDocumentOBD.ForeignNumber;
+            dokumentOBD.Title = aocsDocumentOBD.Title;
+            dokumentOBD.RefersTo = aocsDocumentOBD.RefersTo;
+            dokumentOBD.FilePath = aocsDocumentOBD.FilePath;
+            dokumentOBD.FileName = aocsDocumentOBD.FileName;
+            dokumentOBD.FilePathList = aocsDocumentOBD.FilePathList;
+            dokumentOBD.FilePathDictionary = aocsDocumentOBD.FilePathDictionary;
+            dokumentOBD.RealatedDocumentTypeId = aocsDocumentOBD.RealatedDocumentTypeId;
+            dokumentOBD.RealatedDocumentId = aocsDocumentOBD.RealatedDocumentId;
+            if (saveSession)
+                session.Save();
+            return dokumentOBD;
+        }
+
+        /// <summary>
+        /// Creates a document attribute definition with the given code (also its name) directly in
+        /// the database.
+        /// </summary>
+        private void AddDocumentAttributeDefinitionBySql(string code)
+        {
+            sqlExecuteNonQuery2("INSERT INTO CDN.DefAtrybuty (DeA_Kod, DeA_Nazwa) VALUES (@Kod, @Kod)",
+                new List<SqlParameter> { new SqlParameter("@Kod", code) });
+        }
+
+        /// <summary>
+        /// Article id and its stock in the warehouse with the given symbol, on the latest stock
+        /// date. Articles without positive stock are left out unless withoutStock is set.
+        /// </summary>
+        private Dictionary<int, decimal> sqlGetArticleQuantityOnWarehouse(string warehouseSymbol, bool withoutStock)
+        {
+            const string sql = @"SELECT TwI_TwrId, SUM(TwI_Ilosc) AS Ilosc
+                                FROM CDN.TwrIlosci AS Ilosci WITH(NOLOCK)
+                                JOIN CDN.Magazyny WITH(NOLOCK) ON TwI_MagId = Mag_MagId
+                                WHERE Mag_Symbol = @Symbol AND
+                                (TwI_Data IS NULL OR TwI_Data = (SELECT TOP 1 TwI_Data FROM CDN.TwrIlosci WHERE Ilosci.TwI_TwrId = TwI_TwrId AND Ilosci.TwI_MagId = TwI_MagId AND TwI_Data <= CURRENT_TIMESTAMP ORDER BY TwI_Data DESC))
+                                GROUP BY TwI_TwrId
+                                HAVING @WithoutStock = 1 OR SUM(TwI_Ilosc) > 0";
+            var parameters = new List<SqlParameter>
+            {
+                new SqlParameter("@Symbol", warehouseSymbol),
+                new SqlParameter("@WithoutStock", withoutStock)
+            };
+            return sqlQuery(sql, parameters).AsEnumerable().ToDictionary(row => (int)row["TwI_TwrId"], row => (decimal)row["Ilosc"]);
         }
 
     }

@@ -71,6 +71,12 @@ namespace ZenneRel
         private AdoSession SesjaTmp;
         public AocsDaneFirmowe aocsDaneFirmowe;
         private bool? _isIntegratedSecurity;
+        // Read through SesjaTmp, the service's own session for look-ups (LoadCustomers, GetArticles, GetDiscounts).
+        private CDNBase.ICollection Customers;
+        private CDNTwrb1.Towary Articles;
+        private CDNTwrb1.Rabaty Discounts;
+        private CDNTwrb1.TwrGrupy ArticleGroups;
+        private CDNHlmn.Magazyny Warehouses;
         #endregion
 
         #region Constans variables
@@ -103,6 +109,15 @@ namespace ZenneRel
         #endregion
 
         #region Properies
+        /// <summary>
+        /// Whether items of a foreign-currency document keep their VAT rate; otherwise they get 0.
+        /// </summary>
+        public bool VatNaFakturachWwalucie
+        {
+            get { return _vatNaFakturachWwalucie; }
+            set { _vatNaFakturachWwalucie = value; }
+        }
+
         public static void SetApplicationAppTodayDateToNow()
         {
             // Optima keeps its working date as an OLE Automation date, the count of days since 30
@@ -141,15 +156,28 @@ namespace ZenneRel
 
         public ICollection GetCustomers()
         {
+            LoadCustomers();
             return Customers;
         }
         public CDNTwrb1.Towary GetArticles()
         {
+            SesjaTmp = iLogin.CreateSession();
+            Articles = (CDNTwrb1.Towary)SesjaTmp.CreateObject("CDN.Towary", null);
             return Articles;
         }
         public CDNTwrb1.Rabaty GetDiscounts()
         {
+            SesjaTmp = iLogin.CreateSession();
+            Discounts = (CDNTwrb1.Rabaty)SesjaTmp.CreateObject("CDN.Rabaty", null);
             return Discounts;
+        }
+
+        /// <summary>
+        /// Reads the warehouses through the given session, so what follows finds them in it.
+        /// </summary>
+        public void LoadWarehouses(CDNBase.AdoSession Sesja)
+        {
+            Warehouses = (CDNHlmn.Magazyny)Sesja.CreateObject("CDN.Magazyny", null);
         }
 
         #region GetWarehouseSymbolList(CDNBase.AdoSession Sesja)
@@ -588,6 +616,44 @@ WHERE [DAB_DABID] = {id}";
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Stores the saved file as the article attribute named in the link, on the article given by
+        /// code or else by id: the attribute holds the file (DABID) and shows its file name. An
+        /// attribute the article already has is changed only when overwrite is set.
+        /// </summary>
+        public void SaveAttributes(AocsBinaryDataLink link, bool overwrite, AocsBinaryData aocsBinaryData)
+        {
+            CDNBase.AdoSession Sesja = iLogin.CreateSession();
+            CDNBase.IAdoCollection towary = (CDNBase.IAdoCollection)Sesja.CreateObject("CDN.Towary", null);
+            bool byCode = !string.IsNullOrWhiteSpace(link.ArticleCode);
+            CDNTwrb1.ITowar towar;
+            try
+            {
+                towar = (CDNTwrb1.ITowar)towary[byCode ? $"Twr_Kod like '{link.ArticleCode.Replace("'", "''")}'" : $"Twr_TwrId = {link.ArticleId}"];
+            }
+            catch (Exception)
+            {
+                throw new Exception(byCode ? $"Brak towaru o kodzie '{link.ArticleCode}'" : $"Brak towaru o id '{link.ArticleId}'");
+            }
+            CDNTwrb1.DefAtrybut definicja;
+            try
+            {
+                definicja = (CDNTwrb1.DefAtrybut)((CDNBase.ICollection)Sesja.CreateObject("CDN.DefAtrybuty", null))[$"[DeA_Kod] like '{link.AttributeName.Replace("'", "''")}'"];
+            }
+            catch (Exception)
+            {
+                throw new Exception($"Brak definicji atrybutu '{link.AttributeName}'");
+            }
+            CDNTwrb1.ITwrAtrybut atrybut = towar.Atrybuty.Cast<CDNTwrb1.ITwrAtrybut>().FirstOrDefault(a => a.DeAID == definicja.ID);
+            if (atrybut != null && !overwrite)
+                return;
+            atrybut = atrybut ?? (CDNTwrb1.ITwrAtrybut)towar.Atrybuty.AddNew(null);
+            atrybut.DeAID = definicja.ID;
+            atrybut.Wartosc = aocsBinaryData.FileName;
+            atrybut.DABID = aocsBinaryData.Id.Value;
+            Sesja.Save();
         }
         #endregion
 

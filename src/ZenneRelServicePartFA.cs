@@ -556,12 +556,29 @@ namespace ZenneRel
             return resultID;
         }
 
+        /// <summary>
+        /// Reads the document with the given id in a new session of its own.
+        /// </summary>
+        public CDNHlmn.IDokumentHaMag GetDocument(int documentId)
+        {
+            return GetDocument(iLogin.CreateSession(), documentId);
+        }
+
+        /// <summary>
+        /// Reads the document with the given id in the given session, so what the caller changes
+        /// on it is saved with that session. An unknown id throws.
+        /// </summary>
+        public CDNHlmn.IDokumentHaMag GetDocument(CDNBase.AdoSession session, int documentId)
+        {
+            return (CDNHlmn.IDokumentHaMag)((CDNHlmn.DokumentyHaMag)session.CreateObject("CDN.DokumentyHaMag", null))["TrN_TrNID = " + documentId];
+        }
+
         // Settings for target document
         public void SetNumerator(int trnId, int ddfId)
         {
             CDNBase.AdoSession session = iLogin.CreateSession();
 
-            CDNHlmn.IDokumentHaMag dokument = GetDocumentById(trnId, session);
+            CDNHlmn.IDokumentHaMag dokument = GetDocument(session, trnId);
             CDNBase.ICollection ddCollection = session.CreateObject("CDN.DefinicjeDokumentow", null) as CDNBase.ICollection;
             CDNHeal.DefinicjaDokumentu definicja = null;
             try
@@ -582,7 +599,7 @@ namespace ZenneRel
         {
             CDNBase.AdoSession session = iLogin.CreateSession();
             // true is stored as 1 and false as 0.
-            GetDocumentById(trnId, session).TrybNettoVAT = vatPaymentInPLN ? 1 : 0;
+            GetDocument(session, trnId).TrybNettoVAT = vatPaymentInPLN ? 1 : 0;
             session.Save();
         }
 

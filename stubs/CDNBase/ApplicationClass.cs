@@ -71,8 +71,10 @@ namespace CDNBase
         {
             if (company == null)
                 throw new InvalidOperationException("Brak zalogowania do firmy");
-            return new AdoSession(this, Baza.Firmy(company));
+            return new AdoSession(this, Baza);
         }
+
+        internal Baza Baza => Baza.Firmy(company);
 
         public object GetConnection(int n)
         {

@@ -16,6 +16,7 @@ namespace CDNBase
                 ["Cdn.SerwisHaMag"] = (s, p) => new CDNHlmn.SerwisHaMag(),
                 ["CDN.Towary"] = (s, p) => new CDNTwrb1.Towary(s, p),
                 ["CDN.TwrGrupy"] = (s, p) => new CDNTwrb1.TwrGrupy(s, p),
+                ["CDN.Rabaty"] = (s, p) => new CDNTwrb1.Rabaty(s, p),
                 ["CDN.DefAtrybuty"] = Tabela<CDNTwrb1.DefAtrybutClass>(),
                 ["CDN.DaneBinarne"] = Tabela<CDNTwrb1.DanaBinarnaClass>(),
                 ["CDN.Producenci"] = Tabela<OP_Twrb2Lib.ProducentClass>(),
@@ -25,6 +26,7 @@ namespace CDNBase
                 ["CDN.DefinicjeDokumentow"] = Tabela<CDNHeal.DefinicjaDokumentuClass>(),
                 ["CDN.TypyKursowWalut"] = (s, p) => new CDNHeal.TypyKursowWalut(s, p),
                 ["DBImp.DokumentHaMagXml"] = (s, p) => new OP_DBIMPLib.DokumentHaMagXmlClass(),
+                ["CDN.DokumentyOBD"] = Tabela<DokumentOBD>(),
             };
 
         internal static Func<AdoSession, string, object> Tabela<T>() where T : new()

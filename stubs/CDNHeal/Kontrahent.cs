@@ -13,6 +13,9 @@ namespace CDNHeal
     {
         IWaluta Waluta { get; }
         int Algorytm { get; }
+        CDNHlmn.IAdres Adres { get; }
+        string Nazwa1 { get; }
+        string Nazwa2 { get; }
     }
 
     public interface IWaluta
@@ -27,6 +30,9 @@ namespace CDNHeal
         public string Email { get; set; }
         public int Algorytm { get; set; }
         public IWaluta Waluta { get; } = new WalutaClass();
+        public CDNHlmn.IAdres Adres { get; } = new CDNHlmn.Adres();
+        public string Nazwa1 { get; set; }
+        public string Nazwa2 { get; set; }
     }
 
     public class WalutaClass : IWaluta

@@ -20,7 +20,6 @@ namespace CDNHeal
 
     public class DefinicjaDokumentuClass : Obiekt, DefinicjaDokumentu
     {
-        public string Symbol { get; set; }
     }
 
     // A document's numerator: the library sets its properties by name.
@@ -37,7 +36,6 @@ namespace CDNHeal
 
     public class TypKursuWalutyClass : Obiekt, TypKursuWaluty
     {
-        public string Symbol { get; set; }
     }
 
     public class TypyKursowWalut : Kolekcja

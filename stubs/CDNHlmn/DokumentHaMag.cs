@@ -63,8 +63,13 @@ namespace CDNHlmn
 
     public class DokumentHaMagClass : Obiekt, DokumentHaMag
     {
+        internal DokumentHaMagClass(Baza baza)
+        {
+            Elementy = new Kolekcja(() => new ElementHaMagClass(baza));
+        }
+
         public ICollection Atrybuty { get; } = new Kolekcja(() => new CDNTwrb1.DokAtrybutClass());
-        public ICollection Elementy { get; } = new Kolekcja(() => new ElementHaMagClass());
+        public ICollection Elementy { get; }
         public int Bufor { get; set; }
         public DateTime DataDok { get; set; } = DateTime.Today;
         public DateTime DataKur { get; set; } = DateTime.Today;
@@ -124,7 +129,7 @@ namespace CDNHlmn
 
     public class DokumentyHaMag : Kolekcja
     {
-        internal DokumentyHaMag(AdoSession sesja, string progId) : base(sesja, progId, () => new DokumentHaMagClass())
+        internal DokumentyHaMag(AdoSession sesja, string progId) : base(sesja, progId, () => new DokumentHaMagClass(sesja.Baza))
         {
         }
 

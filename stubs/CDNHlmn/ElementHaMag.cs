@@ -1,6 +1,7 @@
 // Stand-in for the ERP's API (CDNHlmn), written from this library's calls: document lines, their
 // attributes and deliveries. Values are kept as written; nothing is recalculated.
 using System;
+using System.Linq;
 using CDNBase;
 
 namespace CDNHlmn
@@ -39,6 +40,15 @@ namespace CDNHlmn
 
     public class ElementHaMagClass : Obiekt, ElementHaMag
     {
+        private readonly Baza baza;
+        private int towarID;
+        private string towarKod;
+
+        internal ElementHaMagClass(Baza baza)
+        {
+            this.baza = baza;
+        }
+
         public ICollection Atrybuty { get; } = new Kolekcja(() => new ElementAtrybutClass());
         public ICollection Dostawy { get; } = new Kolekcja(() => new DostawaElemClass());
         public decimal Cena0 { get; set; }
@@ -54,8 +64,29 @@ namespace CDNHlmn
         public double Rabat { get; set; }
         public decimal Stawka { get; set; }
         public string SymbolWaluty { get; set; }
-        public int TowarID { get; set; }
-        public string TowarKod { get; set; }
+
+        // TowarID and TowarKod name the line's article: setting one takes the other from the
+        // company's article card, where there is one.
+        public int TowarID
+        {
+            get => towarID;
+            set
+            {
+                towarID = value;
+                towarKod = Karta(t => t.ID == value)?.Kod ?? towarKod;
+            }
+        }
+
+        public string TowarKod
+        {
+            get => towarKod;
+            set
+            {
+                towarKod = value;
+                towarID = Karta(t => string.Equals(t.Kod, value, StringComparison.OrdinalIgnoreCase))?.ID ?? towarID;
+            }
+        }
+
         public string TowarNazwa { get; set; }
         public string TowarOpis { get; set; }
         public decimal Wartosc { get; set; }
@@ -65,6 +96,11 @@ namespace CDNHlmn
         public void UstawNazweTowaru(string nazwa)
         {
             TowarNazwa = nazwa;
+        }
+
+        private CDNTwrb1.TowarClass Karta(Func<CDNTwrb1.TowarClass, bool> warunek)
+        {
+            return baza.Tabela("CDN.Towary").OfType<CDNTwrb1.TowarClass>().FirstOrDefault(warunek);
         }
 
         // The stand-in keeps the values as written: there is nothing to recalculate.

@@ -12,7 +12,6 @@ namespace CDNHlmn
     public class MagazynClass : Obiekt, IMagazyn
     {
         public string Symbol { get; set; }
-        public string Nazwa { get; set; }
     }
 
     public class Magazyny : Kolekcja

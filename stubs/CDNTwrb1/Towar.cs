@@ -99,9 +99,13 @@ namespace CDNTwrb1
 
     public class Rabaty : Kolekcja
     {
-        internal Rabaty(AdoSession sesja, string progId) : base(sesja, progId, () => null)
+        internal Rabaty(AdoSession sesja, string progId) : base(sesja, progId, () => new RabatClass())
         {
         }
+    }
+
+    public class RabatClass : Obiekt
+    {
     }
 
     // A group the card belongs to, by its path.
