@@ -146,7 +146,15 @@ namespace ZenneRel.Tests
         {
             var svc = ErpTestService.Login("DocumentsCopy");
             var host = Host();
-            var source = svc.GetDocument(Saved(svc, Invoice("TOWAR-A", "TOWAR-B"), host.buyer, host.recipient, bufor: 0));
+            // Lines given by article id: the copy carries the article id over.
+            var s = ZenneRelService.ilogin.CreateSession();
+            var towary = (CDNBase.ICollection)s.CreateObject("CDN.Towary", null);
+            var articles = new[] { "TOWAR-A", "TOWAR-B" }.Select(code => { var t = (CDNTwrb1.TowarClass)towary.AddNew(null); t.Kod = code; return t; }).ToList();
+            s.Save();
+            var doc = Invoice(null, null);
+            for (int i = 0; i < articles.Count; i++)
+                doc.Elementy[i].ArticleId = articles[i].ID;
+            var source = svc.GetDocument(Saved(svc, doc, host.buyer, host.recipient, bufor: 0));
 
             int id = svc.generateDocument_From_Document(source.ID, AocsDocument.DocumentTypes.WZ, true, true, false, null, null, null, false, false, out string number);
 
@@ -154,8 +162,8 @@ namespace ZenneRel.Tests
             Assert.Equal((306000, 306, 1, number), (copy.Rodzaj, copy.TypDokumentu, copy.Bufor, copy.NumerPelny));
             Assert.Equal((host.buyer, host.warehouse), (copy.Podmiot.ID, copy.MagazynZrodlowyID));
             Assert.StartsWith(source.NumerPelny, copy.Uwagi);
-            Assert.Equal(new[] { ("TOWAR-A", 2.0, 10m), ("TOWAR-B", 3.0, 20m) },
-                copy.Elementy.Cast<IElementHaMag>().Select(e => (e.TowarKod, e.Ilosc, e.CenaWWD)));
+            Assert.Equal(new[] { (articles[0].ID, 2.0, 10m), (articles[1].ID, 3.0, 20m) },
+                copy.Elementy.Cast<IElementHaMag>().Select(e => (e.TowarID, e.Ilosc, e.CenaWWD)));
             // A copy of a document still in the buffer is refused.
             Assert.Equal("Dokument w buforze", Assert.Throws<Exception>(() => svc.generateDocument_From_Document(id, AocsDocument.DocumentTypes.FS, true, true, false, null, null, null)).Message);
         }

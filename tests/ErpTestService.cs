@@ -18,6 +18,6 @@ namespace ZenneRel.Tests
             return new ErpTestService();
         }
 
-        public static void Logout() => OptimaLogout();
+        public static new void Logout() => OptimaLogout();
     }
 }

@@ -10,21 +10,21 @@ namespace CDNBase
 
         public ILogin LockApp(int flags, int timeoutMs, object a, object b, object c, object d)
         {
-            return new Zalogowanie(this, null);
+            return new Zalogowanie(null);
         }
 
         public ILogin Login(string user, string pwd, string company,
             bool kp, bool kh, bool khp, bool st, bool fa, bool magHandel, bool pk, bool pkxl, bool crm,
             bool anl, bool det, bool biu, bool srw, bool odb, bool kb, bool kbp, bool hap, object extra)
         {
-            return new Zalogowanie(this, company);
+            return new Zalogowanie(company);
         }
 
         public ILogin LoginSubscription(string user, string pwd, string company,
             object m1, object m2, object m3, object m4, object m5, object m6, object m7, object m8,
             object m9, object m10, object m11, object m12, object m13, object m14, object m15)
         {
-            return new Zalogowanie(this, company);
+            return new Zalogowanie(company);
         }
 
         // The stand-in has no key at all, so no subscription key either.
@@ -62,7 +62,7 @@ namespace CDNBase
     {
         private readonly string company;
 
-        internal Zalogowanie(ApplicationClass app, string company)
+        internal Zalogowanie(string company)
         {
             this.company = company;
         }
