@@ -881,6 +881,7 @@ namespace ZenneRel
         }
 
         public CDNHlmn.IMagazyn GetWarehouseBySymbol(string Symbol) {
+            LoadWarehouses(iLogin.CreateSession());
             try {
                 // Any lookup failure, including no match, yields null instead of an exception.
                 return (CDNHlmn.IMagazyn)Warehouses["Mag_Symbol = '" + Symbol?.Replace("'", "''") + "'"];

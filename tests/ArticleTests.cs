@@ -191,9 +191,9 @@ namespace ZenneRel.Tests
             s.Save();
             svc.SaveArticle(new AocsArticle { Kod = "T1" });
 
+            Assert.Equal("SKLEP", svc.GetWarehouseBySymbol("SKLEP").Symbol);
             Assert.Equal(new[] { "MAG", "SKLEP" }, svc.GetWarehouseSymbolList());
             Assert.Equal(new[] { "MAG", "SKLEP" }, svc.GetWarehouseIAVList().Select(w => w.Value));
-            Assert.Equal(svc.GetWarehouseIAVList()[1].Id, svc.GetWarehouseBySymbol("SKLEP").ID);
             Assert.Null(svc.GetWarehouseBySymbol("BRAK"));
             Assert.Equal(customer.ID, ((CDNHeal.IPodmiot)svc.GetCustomerByNip("123-456-78-90")).ID);
             Assert.Null(svc.GetCustomerByNip("999"));
