@@ -527,30 +527,9 @@ namespace ZenneRel
         /// </summary>
         private void setJPKV7Attributes(IDokumentHaMag dokumentHaMag, List<string> JPKV7Codes)
         {
-            CDNBase.ICollection definicje = (CDNBase.ICollection)iLogin.CreateSession().CreateObject("CDN.DefAtrybuty", null);
+            CDNBase.AdoSession sesjaDefinicji = iLogin.CreateSession();
             foreach (string kod in JPKV7Codes)
-                SetDocumentAttribute(definicje, dokumentHaMag, kod, kod);
-        }
-
-        /// <summary>
-        /// Sets the document attribute of the given definition code: an attribute the document
-        /// already has gets the value, otherwise one is added. A code without a definition throws.
-        /// </summary>
-        private static void SetDocumentAttribute(CDNBase.ICollection definicje, IDokumentHaMag dokument, string kod, string wartosc)
-        {
-            CDNTwrb1.DefAtrybut definicja;
-            try
-            {
-                definicja = (CDNTwrb1.DefAtrybut)definicje["DeA_Kod = '" + EscapeSqlText(kod) + "'"];
-            }
-            catch (Exception)
-            {
-                throw new Exception(string.Format("Brak definicji atrybutu '{0}'", kod));
-            }
-            CDNTwrb1.IDokAtrybut atrybut = dokument.Atrybuty.Cast<CDNTwrb1.IDokAtrybut>().FirstOrDefault(a => a.DeAID == definicja.ID)
-                ?? (CDNTwrb1.IDokAtrybut)dokument.Atrybuty.AddNew(null);
-            atrybut.DeAID = definicja.ID;
-            atrybut.Wartosc = wartosc;
+                RalmeDor.OptimaConnect.setAttribute(sesjaDefinicji, dokumentHaMag, EscapeSqlText(kod), kod);
         }
 
         /// <summary>
@@ -867,9 +846,8 @@ namespace ZenneRel
         {
             IDokumentHaMag dokument = (IDokumentHaMag)((DokumentyHaMag)session.CreateObject("CDN.DokumentyHaMag", null))[
                 "[TrN_TrNID]=" + documentId + (documentType.HasValue ? " and [TrN_TypDokumentu]=" + documentType.Value : "")];
-            CDNBase.ICollection definicje = (CDNBase.ICollection)session.CreateObject("CDN.DefAtrybuty", null);
             foreach (var attribute in attributes)
-                SetDocumentAttribute(definicje, dokument, attribute.Key, attribute.Value);
+                RalmeDor.OptimaConnect.setAttribute(session, dokument, EscapeSqlText(attribute.Key), attribute.Value);
             session.Save();
         }
     }

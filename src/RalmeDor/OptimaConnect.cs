@@ -214,7 +214,7 @@ namespace RalmeDor
                         Type.Missing);
         }
 
-        static void setAttribute(CDNBase.AdoSession session, CDNHlmn.IDokumentHaMag document, string attributeCode, string attributeValueTxt)
+        internal static void setAttribute(CDNBase.AdoSession session, CDNHlmn.IDokumentHaMag document, string attributeCode, string attributeValueTxt)
         {
             CDNBase.ICollection definitionAttributes = (CDNBase.ICollection)session.CreateObject("CDN.DefAtrybuty", null);
             CDNTwrb1.IDefAtrybut definitionAttribute = null;
