@@ -94,6 +94,7 @@ namespace ZenneRel.Tests
             var lines = File.ReadAllLines(path);
             Assert.Contains($"{variable} = {invoice} (Integer, AfterLoad)", lines);
             Assert.Contains("CDN_TYTULFAKTURYKRAJOWEJ = Faktura VAT (String, AfterLoad)", lines);
+            Assert.Contains("DRUKOWACMPP = 0 (Integer, AfterLoad)", lines);
             Assert.DoesNotContain(lines, l => l.StartsWith((korekta == 7 ? "IDENTYFIKATOR_FA" : "TRN_ZWRID") + " "));
         }
 

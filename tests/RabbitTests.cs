@@ -51,6 +51,8 @@ namespace ZenneRel.Tests
                     Assert.Equal("p.talderix.0.RabbitLogin.RabbitTests.ERP..0.1.", key);
                     Assert.Contains("\"ProcessActionName\":\"" + action + "\"", json);
                     Assert.Contains("\"DatabaseConfigurationName\":\"RabbitLogin\"", json);
+                    // xunit runs the tests in an application domain with no entry assembly: the name stays null.
+                    Assert.Contains("\"WorkerName\":null", json);
                 }
             }
         }

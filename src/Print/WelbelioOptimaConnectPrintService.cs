@@ -83,9 +83,7 @@ namespace ZenneRel.Print {
                 _zmienneDyn.Add("IDENTYFIKATOR_FA", new DynamicVariable("IDENTYFIKATOR_FA", doc.ZwrID, DynamicVariableValueType.Integer, DynamicVariableValueRange.AfterLoad));
                 _zmienneDyn.Add("CDN_TYTULFAKTURYKRAJOWEJ", new DynamicVariable("CDN_TYTULFAKTURYKRAJOWEJ", "Faktura VAT", DynamicVariableValueType.String, DynamicVariableValueRange.AfterLoad));
                 _zmienneDyn.Add("CDN_TYTULFAKTURYPOZAUNIJNEJ", new DynamicVariable("CDN_TYTULFAKTURYPOZAUNIJNEJ", "Faktura eksportowa", DynamicVariableValueType.String, DynamicVariableValueRange.AfterLoad));
-                // The dictionary key and the variable name differ in spelling here, so a layout
-                // looking up either one sees a different entry.
-                _zmienneDyn.Add("DRUKOWACMPP", new DynamicVariable("DRUKOWACPMPP", 0, DynamicVariableValueType.Integer, DynamicVariableValueRange.AfterLoad));
+                _zmienneDyn.Add("DRUKOWACMPP", new DynamicVariable("DRUKOWACMPP", 0, DynamicVariableValueType.Integer, DynamicVariableValueRange.AfterLoad));
                 _zmienneDyn.Add("CDN_DANEJEDNOSTKISAMORZADOWEJNAWYDRUKU", new DynamicVariable("CDN_DANEJEDNOSTKISAMORZADOWEJNAWYDRUKU", true, DynamicVariableValueType.Bool, DynamicVariableValueRange.AfterLoad));
 
             }
@@ -96,7 +94,7 @@ namespace ZenneRel.Print {
                 _zmienneDyn.Add("TRN_ZWRID", new DynamicVariable("TRN_ZWRID", doc.ZwrID, DynamicVariableValueType.Integer, DynamicVariableValueRange.AfterLoad));
                 _zmienneDyn.Add("CZYELEMENTYZORGINALNEJ", new DynamicVariable("CZYELEMENTYZORGINALNEJ", false, DynamicVariableValueType.Bool, DynamicVariableValueRange.AfterLoad));
                 _zmienneDyn.Add("CDN_TYTULFAKTURYPOZAUNIJNEJ", new DynamicVariable("CDN_TYTULFAKTURYPOZAUNIJNEJ", "Faktura eksportowa", DynamicVariableValueType.String, DynamicVariableValueRange.AfterLoad));
-                _zmienneDyn.Add("DRUKOWACMPP", new DynamicVariable("DRUKOWACPMPP", 0, DynamicVariableValueType.Integer, DynamicVariableValueRange.AfterLoad));
+                _zmienneDyn.Add("DRUKOWACMPP", new DynamicVariable("DRUKOWACMPP", 0, DynamicVariableValueType.Integer, DynamicVariableValueRange.AfterLoad));
                 _zmienneDyn.Add("CDN_DANEJEDNOSTKISAMORZADOWEJNAWYDRUKU", new DynamicVariable("CDN_DANEJEDNOSTKISAMORZADOWEJNAWYDRUKU", true, DynamicVariableValueType.Bool, DynamicVariableValueRange.AfterLoad));
 
             }

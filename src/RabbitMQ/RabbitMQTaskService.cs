@@ -37,9 +37,9 @@ namespace ZenneRel.RabbitMQ
             _ip = GetLocalIPAddress();
 
             var assembly = Assembly.GetEntryAssembly();
-            // Dots are removed from the path so that the worker name, once placed in the routing
-            // key, adds no segments.
-            _workerName = Path.GetFileNameWithoutExtension(assembly != null && !string.IsNullOrWhiteSpace(assembly.Location) ? assembly.Location.Replace(".", "") : null);
+            // The extension is cut first, then dots are removed from the file name, so that the worker
+            // name, once placed in the routing key, adds no segments.
+            _workerName = Path.GetFileNameWithoutExtension(assembly != null && !string.IsNullOrWhiteSpace(assembly.Location) ? assembly.Location : null)?.Replace(".", "");
 
             _localUser = WindowsIdentity.GetCurrent().Name;
 
