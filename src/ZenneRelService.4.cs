@@ -724,7 +724,13 @@ namespace ZenneRel
                     towar.Nazwa = aocsArticle.Nazwa;
                 }
                 if (aocsArticle.articleType != AocsArticleTypes.Domyslny) {
-                    towar.Typ = (int)aocsArticle.articleType;
+                    // As on a new card, a composite article is plain goods with the Produkt flag.
+                    if (aocsArticle.articleType == AocsArticleTypes.TowarZlozony) {
+                        towar.Typ = (int)ITowarTypy.Towar;
+                        towar.Produkt = 1;
+                    } else {
+                        towar.Typ = (int)aocsArticle.articleType;
+                    }
                 }
                 if (aocsArticle.NumerKatalogowy != null) {
                     towar.NumerKat = aocsArticle.NumerKatalogowy;

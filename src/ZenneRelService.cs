@@ -450,10 +450,10 @@ WHERE [DAB_DABID] = {id}";
         #region SaveBinaryData(AocsBinaryData aocsBinaryData)
 
         /// <summary>
-        /// Finds the stored file by Id first, then by file name, and creates a new one only when
-        /// addNewFile is set. The file content, name and file name are then written and saved, and
-        /// the new Id is copied back into aocsBinaryData. After that the article links are created
-        /// or updated.
+        /// Finds the stored file by Id first, then by file name when overwriteByFileName is set, and
+        /// creates a new one only when addNewFile is set. The file content, name and file name are
+        /// then written and saved, and the new Id is copied back into aocsBinaryData. After that the
+        /// article links are created or updated.
         /// </summary>
         public void SaveBinaryData(AocsBinaryData aocsBinaryData, bool overwriteByFileName, bool addNewFile)
         {
@@ -475,7 +475,7 @@ WHERE [DAB_DABID] = {id}";
                 }
             }
 
-            if (binaryDataItemSearch == null)
+            if (binaryDataItemSearch == null && overwriteByFileName)
             {
                 try
                 {
@@ -485,11 +485,8 @@ WHERE [DAB_DABID] = {id}";
                 }
                 catch (Exception)
                 {
-                    // A failed name lookup is tolerated only when overwriteByFileName is set. The
-                    // record then stays null and either gets added or triggers the "missing file"
-                    // error below.
-                    if (!overwriteByFileName)
-                        throw new Exception($"Brak pliku w bazie o nazwie '{aocsBinaryData.FileName}'");
+                    // A failed name lookup is tolerated. The record then stays null and either gets
+                    // added or triggers the "missing file" error below.
                 }
             }
             if (binaryDataItemSearch == null)
@@ -569,8 +566,8 @@ WHERE [DAB_DABID] = {id}";
 
                                 if (tmpLink == null)
                                 {
-                                    // These are checked only for new links. For an update the
-                                    // casts below assume they are set.
+                                    // These are checked only for new links. An update keeps the
+                                    // link's own values where they are not given.
                                     if (link.LinkType == null)
                                     {
                                         throw new Exception("Link.LinkType is null");
@@ -602,8 +599,8 @@ WHERE [DAB_DABID] = {id}";
                                         tmpLink.DABID = aocsBinaryData.Id.Value;
                                         tmpLink.NazwaPliku = aocsBinaryData.FileName;
                                         tmpLink.WBazie = 1;
-                                        tmpLink.Typ = (int)link.LinkType;
-                                        tmpLink.FileMode = (int)link.FileMode;
+                                        tmpLink.Typ = (int?)link.LinkType ?? tmpLink.Typ;
+                                        tmpLink.FileMode = (int?)link.FileMode ?? tmpLink.FileMode;
                                         tmpLink.ESklep = link.ESklep ?? 0;
                                         Sesja.Save();
 

@@ -162,7 +162,7 @@ namespace ZenneRel
                     // If several documents point at the same source, the first returned row is
                     // used, in whatever order the database returns it.
                     resultID = data2.Rows[0].Field<int>("TrN_TrNID");
-                    optimaResultDocumentType = data2.Rows[0].Field<int>("TrN_Rodzaj");
+                    rodzajDokumentu = data2.Rows[0].Field<int>("TrN_Rodzaj");
                 }
                 numerPelny = data2.Rows[0].Field<string>("TrN_NumerPelny");
             }
@@ -255,7 +255,7 @@ namespace ZenneRel
                 if (resultID == 0)
                 {
                     resultID = data2.Rows[0].Field<int>("TrN_TrNID");
-                    optimaResultDocumentType = data2.Rows[0].Field<int>("TrN_Rodzaj");
+                    rodzajDokumentu = data2.Rows[0].Field<int>("TrN_Rodzaj");
                 }
                 numerPelny = data2.Rows[0].Field<string>("TrN_NumerPelny");
             }
@@ -417,11 +417,9 @@ namespace ZenneRel
                         ADODB.LockTypeEnum.adLockReadOnly, 1);
 
             var serwisHaMag = iAdoSession.CreateObject("Cdn.SerwisHaMag", null) as CDNHlmn.SerwisHaMag;
-            // rodzaj dokumentu uzytego jako dokument zrodlowy
-            int optimaDocumentType = 1;
-            // The value 1 is passed in the position the other methods use for the source warehouse
-            // id.
-            serwisHaMag.AgregujDokumenty2(308, recordset, optimaDocumentType, 309, out _, out _, out int optimaResultDocumentType);
+            // magazyn zrodlowy RO, jak w pozostałych metodach
+            int warehouseSourceId = GetWarehouseSourceId(roId) ?? 0;
+            serwisHaMag.AgregujDokumenty2(308, recordset, warehouseSourceId, 309, out _, out _, out int optimaResultDocumentType);
 
             iAdoSession.Save();
 

@@ -65,6 +65,8 @@ namespace ZenneRel.Tests
             Assert.Equal(id, svc.SaveArticle(new AocsArticle { Kod = "KOSZ", Nazwa = "Kosz jabłek", WagaKG = 2.5 }));
             card = Card("KOSZ");
             Assert.Equal(("Kosz jabłek", "kg", 8m, 2.5), (card.Nazwa, card.JM, card.Stawka, card.WagaKG));
+            svc.SaveArticle(new AocsArticle { Kod = "JABLKO", articleType = AocsArticleTypes.TowarZlozony });
+            Assert.Equal(((int)ITowarTypy.Towar, 1), (Card("JABLKO").Typ, Card("JABLKO").Produkt));
         }
 
         [Fact]
@@ -143,6 +145,9 @@ namespace ZenneRel.Tests
             var link = Assert.Single(Card("T1").Zalaczniki.Cast<IDaneBinarneLink>());
             Assert.Equal((first.Id.Value, "foto.jpg", 1, 4, 2), (link.DABID, link.NazwaPliku, link.WBazie, link.Typ, link.FileMode));
             Assert.Equal("Brak towaru o kodzie 'BRAK'", Assert.Throws<Exception>(() => svc.SaveBinaryData(File1("BRAK"), true, false)).Message);
+            var copy = File1("T1");
+            svc.SaveBinaryData(copy, false, true);
+            Assert.NotEqual(first.Id, copy.Id);
         }
 
         [Fact]

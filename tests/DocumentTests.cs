@@ -112,6 +112,8 @@ namespace ZenneRel.Tests
             var saved = svc.GetDocument(Saved(svc, doc, 99, null, force: true));
             Assert.StartsWith("BŁĘDY: Podmiot NIEZNANY:Brak kontrahenta z id '99'; Odbiorca ODB:", saved.Uwagi);
             Assert.EndsWith(Environment.NewLine + "Zamówienie 15", saved.Uwagi);
+            doc.Kontrahent = null;
+            Assert.StartsWith("BŁĘDY: Podmiot :Brak kontrahenta z id '99';", svc.GetDocument(Saved(svc, doc, 99, null, force: true)).Uwagi);
         }
 
         [Fact]

@@ -197,7 +197,10 @@ namespace ZenneRel.Print {
                 {
                     //to remove lock
                     if (mutex != null)
+                    {
                         mutex.ReleaseMutex();
+                        mutex.Dispose();
+                    }
                 }
             }
         }
@@ -257,6 +260,7 @@ namespace ZenneRel.Print {
             finally
             {
                 mutex?.ReleaseMutex();
+                mutex?.Dispose();
             }
         }
 
@@ -432,7 +436,7 @@ namespace ZenneRel.Print {
             {
                 PrintId = wydruk.ID,
                 IsStandardPrint = wydruk.Standardowy,
-                IsGenrapPrint = wydruk.Typ.ToString().ToUpper() != "CRYSTAL",
+                IsGenrapPrint = wydruk.Typ == TypWydruku.GenRap,
                 Copies = wydruk.IloscKopii
             };
         }

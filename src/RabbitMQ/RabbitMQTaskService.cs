@@ -68,8 +68,9 @@ namespace ZenneRel.RabbitMQ
                     DatabaseConfigurationName = string.IsNullOrWhiteSpace(databseName) ? _databaseConfigurationName : databseName
                 };
 
-                // Only a finished response gets a response date. A "New" response keeps it null.
-                if (response.ResponseId != null)
+                // Only a finished response gets a response date. A "New" response, released ones
+                // included, keeps it null.
+                if (response.ResponseId != null && taskRelease == null)
                     if (response.ResponseDate == null)
                         response.ResponseDate = DateTime.Now;
 
@@ -129,7 +130,9 @@ namespace ZenneRel.RabbitMQ
                             errorDetails.AppendLine($"{RabbitMqConfiguration.HostName}: {ex.Message}");
                             if (_client != null)
                             {
-                                _client.Close();
+                                // Close writes its own errors to the console; the dead client is
+                                // dropped either way and the next host is tried.
+                                try { _client.Close(); } catch (Exception) { }
                                 _client = null;
                             }
                             _lastSendedToRabbitMQFailed = DateTime.Now;

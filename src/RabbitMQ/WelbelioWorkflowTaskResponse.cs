@@ -77,8 +77,8 @@ namespace ZenneRel.RabbitMQ
         public int? ReleaseCount { get => _releaseCount; set => _releaseCount = value; }
         public DateTime? ProcessScheduleDate { get => _processScheduleDate; set => _processScheduleDate = value; }
         /// <summary>
-        /// SendTaskExecutionMessage stamps the current time here only when ResponseId is set and
-        /// this is still null.
+        /// SendTaskExecutionMessage stamps the current time here only when ResponseId is set, no
+        /// release is given and this is still null.
         /// </summary>
         public DateTime? ResponseDate { get => _responseDate; set => _responseDate = value; }
     }

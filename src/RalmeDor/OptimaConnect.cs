@@ -71,7 +71,7 @@ namespace RalmeDor
                     {
                         path = registryKey.GetValue("dir").ToString();
                     }
-                    else
+                    if (!Directory.Exists(path))
                     {
                         path = OptimaInstallationPath.ResolveExistingDirectory(
                             new[] { @"D:\Program Files\Comarch ERP Optima" });
