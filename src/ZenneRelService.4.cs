@@ -3,17 +3,12 @@ using CDNHeal;
 using CDNHlmn;
 using CDNTwrb1;
 using OP_Twrb2Lib;
-using ADODB;
 using System;
-using System.Buffers;
 using System.Collections.Generic;
-using System.ComponentModel.Design;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.SqlTypes;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms.VisualStyles;
 
 namespace ZenneRel
 {

@@ -1,11 +1,8 @@
-using CDNBase;
 using CDNHlmn;
-using ADODB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
-using ZenneRel;
 using System.Data;
 
 namespace ZenneRel

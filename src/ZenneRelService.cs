@@ -1,16 +1,9 @@
-using ADODB;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using CDNBase;
-using CDNHlmn;
-using CDNTwrb1;
-using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data;
-using System.Windows.Forms;
 
 namespace ZenneRel
 {

@@ -1,4 +1,3 @@
-using ADODB;
 using System;
 using System.Collections.Generic;
 using System.Data;

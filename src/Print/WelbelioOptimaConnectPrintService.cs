@@ -9,7 +9,6 @@ using CDNHlmn;
 using Optima.Common;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.View.WinForms.Wydruki;
-using ZenneRel.Print;
 using Optima.Common.Logic.DynamicParametersLanguage;
 
 namespace ZenneRel.Print { 

@@ -1,4 +1,3 @@
-using CDNTwrb1;
 using ZenneRel;
 using ZenneRel.Tools;
 using System;

@@ -1,5 +1,3 @@
-using System;
-
 namespace ZenneRel.Services
 {
     internal static class CustomerTransactionTypeUpdatePolicy
