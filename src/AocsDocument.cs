@@ -588,7 +588,7 @@ namespace ZenneRel
                 _documentKBType = value;
                 // Type 0 gives a null string instead of the enum name, so "no type" is sent as
                 // empty rather than as a name.
-                DocumentKBTypeString = (int)value == 0 ? null : value.ToString();
+                DocumentKBTypeString = value == DocumentKBTypes.Unset ? null : value.ToString();
                 // The direction is cast from the type's numeric value, so each DocumentKBTypes
                 // value must equal the DocumentKBDirection value it stands for.
                 Direction = (DocumentKBDirection)value;

@@ -729,7 +729,7 @@ namespace ZenneRel
 
             // The id is accepted only if its header type is 308, and the aggregation turns 308
             // into 306.
-            string sql_ids = $"select top 1 TrN_TrNId as ID from cdn.TraNag where TrN_TypDokumentu = {308}" +
+            string sql_ids = $"select top 1 TrN_TrNId as ID from cdn.TraNag where TrN_TypDokumentu = 308" +
                 " and TrN_TrNId=" + roId.ToString() + "";
 
             string sql_warehouseId = $"select top 1 TrN_MagZrdId from cdn.TraNag where TrN_TypDokumentu = {AocsDocumentTypeDic[AocsDocument.DocumentTypes.RO].OptimaDocumentType}" +
@@ -803,7 +803,7 @@ namespace ZenneRel
             ADODB.Connection connection = Sesja.Connection;
             ADODB.Recordset Rec = new ADODB.RecordsetClass();
 
-            string sql_ids = $"select top 1 TrN_TrNId as ID from cdn.TraNag where TrN_TypDokumentu = {308}" +
+            string sql_ids = $"select top 1 TrN_TrNId as ID from cdn.TraNag where TrN_TypDokumentu = 308" +
                 " and TrN_TrNId=" + roId.ToString() + "";
 
             sqlConnectionOpen();

@@ -354,7 +354,7 @@ namespace ZenneRel
 
                     if (cena == null) {
                         if (articlePrice.PriceLp.HasValue) {
-                            cena = (CDNTwrb1.ICena)towar.Ceny[("TwC_TwCNumer=" + articlePrice.PriceLp.Value).ToString()];
+                            cena = (CDNTwrb1.ICena)towar.Ceny["TwC_TwCNumer=" + articlePrice.PriceLp.Value];
                         }
                     }
                     // A price type that cannot be resolved aborts the save unless ignorePriceError

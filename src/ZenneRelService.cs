@@ -493,13 +493,13 @@ WHERE [DAB_DABID] = {id}";
                     throw new Exception("Brak pliku w bazie");
                 }
             }
-            ((CDNTwrb1.IDanaBinarna)binaryDataItemSearch).DodajPlik(aocsBinaryData.FilePath);
-            ((CDNTwrb1.IDanaBinarna)binaryDataItemSearch).Nazwa = aocsBinaryData.Name;
-            ((CDNTwrb1.IDanaBinarna)binaryDataItemSearch).NazwaPliku = aocsBinaryData.FileName;
+            binaryDataItemSearch.DodajPlik(aocsBinaryData.FilePath);
+            binaryDataItemSearch.Nazwa = aocsBinaryData.Name;
+            binaryDataItemSearch.NazwaPliku = aocsBinaryData.FileName;
             // The save must come before the ID is read back, because a newly added record gets its
             // ID only on save.
             Sesja.Save();
-            aocsBinaryData.Id = ((CDNTwrb1.IDanaBinarna)binaryDataItemSearch).ID;
+            aocsBinaryData.Id = binaryDataItemSearch.ID;
 
             if (aocsBinaryData.LinkList != null && aocsBinaryData.LinkList.Count > 0)
             {

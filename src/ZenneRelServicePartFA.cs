@@ -382,9 +382,8 @@ namespace ZenneRel
         public int generateWZ_From_RO(int roId)
         {
             int rodzajDokumentu;
-            Dictionary<string, string> attributeDic = null;
 
-            return generateWZ_From_RO(roId, out rodzajDokumentu, attributeDic);
+            return generateWZ_From_RO(roId, out rodzajDokumentu, null);
         }
 
         /// <summary>

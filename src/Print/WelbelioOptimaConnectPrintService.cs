@@ -106,11 +106,9 @@ namespace ZenneRel.Print {
             Wydruk wydruk= null;
             if (optimaPrintId.HasValue)
             {
-                bool isStandardPrint = isStandard;
-
                 System.Console.WriteLine(Directory.GetCurrentDirectory());
 
-                wydruk = new Wydruk(isStandardPrint, optimaPrintId.Value);
+                wydruk = new Wydruk(isStandard, optimaPrintId.Value);
                 wydruk.IloscKopii = 1;
             }
             else
@@ -330,8 +328,7 @@ namespace ZenneRel.Print {
                     // A new GUID name per export keeps concurrent or repeated runs in one
                     // directory from overwriting each other.
                     var outputName = $"{Guid.NewGuid()}.pdf";
-                    var generatedFilePathT = Path.Combine(exportFilePath, outputName);
-                    generatedFilePath = generatedFilePathT;
+                    generatedFilePath = Path.Combine(exportFilePath, outputName);
 
                     Console.WriteLine("Crystal PintTo: {0}", generatedFilePath);
 
@@ -351,8 +348,7 @@ namespace ZenneRel.Print {
                 if (w.Typ == TypWydruku.GenRap)
                 {
                     var outputName = $"{Guid.NewGuid()}.pdf";
-                    var generatedFilePathT = Path.Combine(exportFilePath, outputName);
-                    generatedFilePath = generatedFilePathT;
+                    generatedFilePath = Path.Combine(exportFilePath, outputName);
 
                     Console.WriteLine("GenRap PintTo: {0}", generatedFilePath);
                     w.EksportujDoPliku(UrzadzenieWydrukuFormatEksportu.Pdf, generatedFilePath, _zmienneDynamiczne);
@@ -361,8 +357,7 @@ namespace ZenneRel.Print {
                 if (w.Typ == TypWydruku.SPrint)
                 {
                     var outputName = $"{Guid.NewGuid()}.pdf";
-                    var generatedFilePathT = Path.Combine(exportFilePath, outputName);
-                    generatedFilePath = generatedFilePathT;
+                    generatedFilePath = Path.Combine(exportFilePath, outputName);
 
                     Console.WriteLine("sPrint PintTo: {0}", generatedFilePath);
                     w.EksportujDoPliku(UrzadzenieWydrukuFormatEksportu.Pdf, generatedFilePath, _zmienneDynamiczne);

@@ -54,7 +54,7 @@ namespace ZenneRel.Services
         {
             // Only type 10 gets a country code; a null type counts as zero and yields an empty
             // string.
-            if (transactionType.GetValueOrDefault() != 10)
+            if (transactionType.GetValueOrDefault() != (int)ExportType.Procedura_OSS)
             {
                 return string.Empty;
             }

@@ -11,7 +11,7 @@ namespace ZenneRel.Services
             // Null means leave the delivery country unset: only RO documents with type 3 or 10 get
             // one.
             if (document.DocumentType != AocsDocument.DocumentTypes.RO
-                || (transactionType != 3 && transactionType != 10))
+                || (transactionType != (int)ExportType.DostawaWewnatrzunijna && transactionType != (int)ExportType.Procedura_OSS))
             {
                 return null;
             }
