@@ -302,20 +302,20 @@ namespace ZenneRel
         {
             get
             {
-                var temp = string.Empty;
+                var firmName = string.Empty;
                 try
                 {
                     // Returns an empty string when not logged in and "err" when the firm name
                     // cannot be read, so this property never throws.
                     if (iLogin != null)
-                        temp = iLogin.Firm.Name;
+                        firmName = iLogin.Firm.Name;
                 }
                 catch (Exception)
                 {
-                    temp = "err";
+                    firmName = "err";
                 }
 
-                return temp;
+                return firmName;
             }
         }
 

@@ -568,7 +568,7 @@ namespace ZenneRel
                 // Keeps each input element paired with the item created for it, so IDs can be
                 // copied back after Save. Add throws on a duplicate key, so the same element
                 // object must not appear twice in Elementy.
-                var symulatedProductionId = new Dictionary<AocsDocumentElement, CDNHlmn.IElementHaMag>();
+                var optimaItemsByElement = new Dictionary<AocsDocumentElement, CDNHlmn.IElementHaMag>();
 
                 // Dodanie elementów
                 foreach (AocsDocumentElement elemenDoc in aocsDocument.Elementy)
@@ -581,7 +581,7 @@ namespace ZenneRel
                         // Adding the item before any check means a failing element in force mode
                         // still leaves an item on the document.
                         CDNHlmn.IElementHaMag o_IElementHaMag = (CDNHlmn.IElementHaMag)o_iElements.AddNew(null);
-                        symulatedProductionId.Add(elemenDoc, o_IElementHaMag);
+                        optimaItemsByElement.Add(elemenDoc, o_IElementHaMag);
 
                         //Towar
                         if (string.IsNullOrWhiteSpace(elemenDoc.Kod))
@@ -1012,19 +1012,19 @@ namespace ZenneRel
                     }
 
 
-                    CDNBase.ICollection o_iDefAtribut = (CDNBase.ICollection)SesjaAddDocument.CreateObject("CDN.DefAtrybuty", null);
+                    CDNBase.ICollection o_iDefAtributy = (CDNBase.ICollection)SesjaAddDocument.CreateObject("CDN.DefAtrybuty", null);
                     foreach (var attr in aocsDocument.Atrybuty)
                     {
                         try
                         {
 
                             // Szukamy gdzie jest atrybut
-                            CDNTwrb1.DefAtrybut o_iDefAtributy = null;
+                            CDNTwrb1.DefAtrybut o_iDefAtribut = null;
                             try
                             {
                                 // The code is matched with LIKE, so % or _ in it act as wildcards.
                                 // Quotes are escaped.
-                                o_iDefAtributy = (CDNTwrb1.DefAtrybut)o_iDefAtribut["[DeA_Kod] like '" + EscapeSqlText(attr.Kod) + "'"];
+                                o_iDefAtribut = (CDNTwrb1.DefAtrybut)o_iDefAtributy["[DeA_Kod] like '" + EscapeSqlText(attr.Kod) + "'"];
                             }
                             catch (Exception exs)
                             {
@@ -1033,12 +1033,12 @@ namespace ZenneRel
                                 {
                                     // create
                                     AddDocumentAttributeDefinitionBySql(attr.Kod);
-                                    o_iDefAtributy = (CDNTwrb1.DefAtrybut)o_iDefAtribut["[DeA_Kod] like '" + EscapeSqlText(attr.Kod) + "'"];
+                                    o_iDefAtribut = (CDNTwrb1.DefAtrybut)o_iDefAtributy["[DeA_Kod] like '" + EscapeSqlText(attr.Kod) + "'"];
                                 }
                                 else if (rules != null && rules.AttirubeSearchByName == true)
                                 {
                                     // szukamy po nazwie atrybutu
-                                    o_iDefAtributy = (CDNTwrb1.DefAtrybut)o_iDefAtribut["[DeA_Nazwa] like '" + EscapeSqlText(attr.Kod) + "'"];
+                                    o_iDefAtribut = (CDNTwrb1.DefAtrybut)o_iDefAtributy["[DeA_Nazwa] like '" + EscapeSqlText(attr.Kod) + "'"];
                                 }
                                 else
                                 {
@@ -1049,7 +1049,7 @@ namespace ZenneRel
                             CDNTwrb1.IDokAtrybut o_IDokAtribut = (CDNTwrb1.IDokAtrybut)o_iDokument.Atrybuty.AddNew(null);
 
 
-                            o_IDokAtribut.DeAID = o_iDefAtributy.ID;
+                            o_IDokAtribut.DeAID = o_iDefAtribut.ID;
                             o_IDokAtribut.Wartosc = attr.Wartosc;
                         }
                         catch (Exception ex)
@@ -1111,7 +1111,7 @@ namespace ZenneRel
 
                 // Item IDs are known only after Save. The dictionary built in the loop maps each
                 // input element to its Optima item so the IDs can be copied back.
-                foreach (var element in symulatedProductionId)
+                foreach (var element in optimaItemsByElement)
                 {
                     element.Key.Id = element.Value.ID;
                 }

@@ -278,13 +278,13 @@ namespace ZenneRel
         private static DataTable sqlFill(SqlConnection sqlConnection, string query, List<SqlParameter> parameters)
         {
             DataSet ds = new DataSet();
-            var qu = new SqlDataAdapter(query, sqlConnection);
+            var adapter = new SqlDataAdapter(query, sqlConnection);
             if (parameters != null)
             {
-                qu.SelectCommand.Parameters.AddRange(parameters.ToArray());
+                adapter.SelectCommand.Parameters.AddRange(parameters.ToArray());
             }
-            qu.SelectCommand.CommandTimeout = 900;
-            qu.Fill(ds);
+            adapter.SelectCommand.CommandTimeout = 900;
+            adapter.Fill(ds);
             return ds.Tables[0];
         }
 

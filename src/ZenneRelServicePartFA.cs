@@ -18,7 +18,7 @@ namespace ZenneRel
         {
             // Relation rows link a document of type 308 (TrR_FaTyp) to related documents of type
             // 306. An empty list is returned when the query yields null.
-            string query1 = @"SELECT TrR_TrNId
+            string query = @"SELECT TrR_TrNId
                                             FROM cdn.TraNagRelacje 
                                             WHERE TrR_TrNTyp = 306 AND TrR_FaTyp = 308 AND TrR_FaId = @DocumentIdFA";
 
@@ -27,7 +27,7 @@ namespace ZenneRel
                 new SqlParameter("@DocumentIdFA",roId)
             };
 
-            var data = sqlQuery(query1, parameters);
+            var data = sqlQuery(query, parameters);
             if (data != null)
             {
                 return data.AsEnumerable().Select(dr => dr.Field<int>("TrR_TrNId")).ToList();
@@ -41,8 +41,8 @@ namespace ZenneRel
         /// <returns></returns>
         private int? GetMaxTrNId()
         {
-            string query2 = @"SELECT MAX(TrN_TrNID) FROM CDN.TraNag WITH(NOLOCK)";
-            var data = sqlQuery2(query2);
+            string query = @"SELECT MAX(TrN_TrNID) FROM CDN.TraNag WITH(NOLOCK)";
+            var data = sqlQuery2(query);
 
             if (data == null)
             {
@@ -62,8 +62,8 @@ namespace ZenneRel
         {
             // Returns null only when the query result is null. Reading Rows[0] assumes at least
             // one row exists.
-            string query2 = "select top 1 TrN_MagZrdId from cdn.TraNag WITH(NOLOCK) where TrN_TrNId=" + documentId.ToString();
-            var data = sqlQuery2(query2);
+            string query = "select top 1 TrN_MagZrdId from cdn.TraNag WITH(NOLOCK) where TrN_TrNId=" + documentId.ToString();
+            var data = sqlQuery2(query);
             if (data == null)
             {
                 return null;
@@ -135,7 +135,7 @@ namespace ZenneRel
             rodzajDokumentu = optimaResultDocumentType;
 
             // Aby dowiedzieć sie jaki numer dokumentu wygenerowalo Optima i jaka dokladna wartosc DokumentTypu i Rodzaju skorzystalem z ponizszego uproszczenia.
-            string query5 = @"select 
+            string queryForGeneratedDocument = @"select 
 	                            TrN_TrNID,
 	                            TrN_TypDokumentu,
 	                            TrN_Rodzaj,
@@ -153,7 +153,7 @@ namespace ZenneRel
             // Finds the generated document by TrN_FaId pointing at the source. The result id and
             // kind are taken from that row only when the service returned id 0; the full number is
             // always taken from it.
-            var data2 = sqlQuery(query5, parameters);
+            var data2 = sqlQuery(queryForGeneratedDocument, parameters);
             if (data2 != null && data2.Rows.Count > 0)
             {
                 if (resultID == 0)
@@ -233,7 +233,7 @@ namespace ZenneRel
             rodzajDokumentu = optimaResultDocumentType;
 
             // Aby dowiedzieć sie jaki numer dokumentu wygenerowalo Optima i jaka dokladna wartosc DokumentTypu i Rodzaju skorzystalem z ponizszego uproszczenia.
-            string query5 = @"select 
+            string queryForGeneratedDocument = @"select 
 	                            TrN_TrNID,
 	                            TrN_TypDokumentu,
 	                            TrN_Rodzaj,
@@ -248,7 +248,7 @@ namespace ZenneRel
                 new SqlParameter("@DocumentIdFA",paId)
             };
 
-            var data2 = sqlQuery(query5, parameters);
+            var data2 = sqlQuery(queryForGeneratedDocument, parameters);
             if (data2 != null && data2.Rows.Count > 0)
             {
                 if (resultID == 0)
@@ -417,11 +417,11 @@ namespace ZenneRel
             var serwisHaMag = iAdoSession.CreateObject("Cdn.SerwisHaMag", null) as CDNHlmn.SerwisHaMag;
             // magazyn zrodlowy RO, jak w pozostałych metodach
             int warehouseSourceId = GetWarehouseSourceId(roId) ?? 0;
-            serwisHaMag.AgregujDokumenty2(308, recordset, warehouseSourceId, 309, out _, out _, out int optimaResultDocumentType);
+            serwisHaMag.AgregujDokumenty2(308, recordset, warehouseSourceId, 309, out _, out _, out int resultID);
 
             iAdoSession.Save();
 
-            return optimaResultDocumentType;
+            return resultID;
         }
 
         /// <summary>
@@ -631,8 +631,8 @@ namespace ZenneRel
         }
         public int generateDocument_From_Document(int documentId, AocsDocument.DocumentTypes outputDocumentType, bool copyPrices, bool copyWarehouse1, bool copyWarehouse2, string outputWarehouse1Code, string outputWarehouse2Code, int? outputPriceTypeLp)
         {
-            string x;
-            return generateDocument_From_Document(documentId, outputDocumentType, copyPrices, copyWarehouse1, copyWarehouse2, outputWarehouse1Code, outputWarehouse2Code, outputPriceTypeLp, false, false, out x);
+            string generatedDocumentNumber;
+            return generateDocument_From_Document(documentId, outputDocumentType, copyPrices, copyWarehouse1, copyWarehouse2, outputWarehouse1Code, outputWarehouse2Code, outputPriceTypeLp, false, false, out generatedDocumentNumber);
         }
 
         /// <summary>
@@ -663,27 +663,27 @@ namespace ZenneRel
             {
                 CDNHlmn.DokumentyHaMag docks = session.CreateObject("CDN.DokumentyHaMag", null) as CDNHlmn.DokumentyHaMag;
 
-                CDNHlmn.IDokumentHaMag dokument_RO = null;
+                CDNHlmn.IDokumentHaMag dokument_Zrodlowy = null;
                 try
                 {
-                    dokument_RO = (CDNHlmn.IDokumentHaMag)docks[$"TrN_TrNID = {documentId}"]; // dokument zrodlowy
+                    dokument_Zrodlowy = (CDNHlmn.IDokumentHaMag)docks[$"TrN_TrNID = {documentId}"]; // dokument zrodlowy
                 }
                 catch (Exception)
                 {
                     throw new Exception($"Brak dokumentu id: {documentId}");
                 }
-                if (dokument_RO.Bufor == -1)
+                if (dokument_Zrodlowy.Bufor == -1)
                 {
                     throw new Exception("Dokument anulowany");
                 }
-                if (dokument_RO.Bufor == 1)
+                if (dokument_Zrodlowy.Bufor == 1)
                 {
                     throw new Exception("Dokument w buforze");
                 }
 
                 bool copyNegativeQuantity = false;
                 // Chck if RW-RW with only negative Quantity. CopyNegativeQuantity is set to copy only negative quantity items.
-                if (dokument_RO.Rodzaj == 302101 && outputDocumentType == AocsDocument.DocumentTypes.PW)
+                if (dokument_Zrodlowy.Rodzaj == 302101 && outputDocumentType == AocsDocument.DocumentTypes.PW)
                 {
                     copyNegativeQuantity = true;
                 }
@@ -691,25 +691,25 @@ namespace ZenneRel
 
                 // Always null here, so the block below always runs and a new document is always
                 // added.
-                CDNHlmn.IDokumentHaMag dokument_FA = null;
-                if (dokument_FA == null)
+                CDNHlmn.IDokumentHaMag dokument_Docelowy = null;
+                if (dokument_Docelowy == null)
                 {
-                    dokument_FA = (CDNHlmn.IDokumentHaMag)docks.AddNew(null);
+                    dokument_Docelowy = (CDNHlmn.IDokumentHaMag)docks.AddNew(null);
 
-                    dokument_FA.Rodzaj = rodzaj;
-                    dokument_FA.TypDokumentu = typDokumentu;
-                    dokument_FA.Bufor = 1; // dokument trafia do bufora, do księgowania
+                    dokument_Docelowy.Rodzaj = rodzaj;
+                    dokument_Docelowy.TypDokumentu = typDokumentu;
+                    dokument_Docelowy.Bufor = 1; // dokument trafia do bufora, do księgowania
                 }
 
-                dokument_FA.Podmiot = dokument_RO.Podmiot;
-                dokument_FA.Odbiorca = dokument_RO.Odbiorca;
+                dokument_Docelowy.Podmiot = dokument_Zrodlowy.Podmiot;
+                dokument_Docelowy.Odbiorca = dokument_Zrodlowy.Odbiorca;
                 // Notes start with the source's full number so the new document points back to its
                 // source.
-                dokument_FA.Uwagi = $"{dokument_RO.NumerPelny} {Environment.NewLine}{dokument_RO.Uwagi}";
+                dokument_Docelowy.Uwagi = $"{dokument_Zrodlowy.NumerPelny} {Environment.NewLine}{dokument_Zrodlowy.Uwagi}";
                 if (copyDateDok)
-                    dokument_FA.DataDok = dokument_RO.DataDok;
+                    dokument_Docelowy.DataDok = dokument_Zrodlowy.DataDok;
                 if (copyDateWyst)
-                    dokument_FA.DataWys = dokument_RO.DataWys;
+                    dokument_Docelowy.DataWys = dokument_Zrodlowy.DataWys;
 
                 CDNHlmn.Magazyny magazyny = session.CreateObject("CDN.Magazyny", null) as CDNHlmn.Magazyny;
 
@@ -717,7 +717,7 @@ namespace ZenneRel
                 // warehouse is left as the new document defaults it.
                 if (copyWarehouse1)
                 {
-                    dokument_FA.MagazynZrodlowyID = dokument_RO.MagazynZrodlowyID;
+                    dokument_Docelowy.MagazynZrodlowyID = dokument_Zrodlowy.MagazynZrodlowyID;
                 }
                 else if(!string.IsNullOrWhiteSpace(outputWarehouse1Code))
                 {
@@ -732,14 +732,14 @@ namespace ZenneRel
                     {
                         throw new Exception($"Brak magazynu '{outputWarehouse1Code}'");
                     }
-                    dokument_FA.MagazynZrodlowyID = magazyn_.ID;
+                    dokument_Docelowy.MagazynZrodlowyID = magazyn_.ID;
                 }
 
                 // The target warehouse follows the same rule as the source warehouse: the copy
                 // flag first, then the code, otherwise the default.
                 if (copyWarehouse2)
                 {
-                    dokument_FA.MagazynDocelowyID = dokument_RO.MagazynDocelowyID;
+                    dokument_Docelowy.MagazynDocelowyID = dokument_Zrodlowy.MagazynDocelowyID;
                 }
                 else if (!string.IsNullOrWhiteSpace(outputWarehouse2Code))
                 {
@@ -752,18 +752,18 @@ namespace ZenneRel
                     {
                         throw new Exception($"Brak magazynu '{outputWarehouse2Code}'");
                     }
-                    dokument_FA.MagazynDocelowyID = magazyn.ID;
+                    dokument_Docelowy.MagazynDocelowyID = magazyn.ID;
                 }
 
-                CDNBase.ICollection dokument_RO_elementy = dokument_RO.Elementy;
-                CDNBase.ICollection dokument_FA_elementy = dokument_FA.Elementy;
-                foreach (CDNHlmn.IElementHaMag element in dokument_RO_elementy)
+                CDNBase.ICollection dokument_Zrodlowy_elementy = dokument_Zrodlowy.Elementy;
+                CDNBase.ICollection dokument_Docelowy_elementy = dokument_Docelowy.Elementy;
+                foreach (CDNHlmn.IElementHaMag element in dokument_Zrodlowy_elementy)
                 {
                     // With copyNegativeQuantity false every line passes; with it true only
                     // negative lines do.
                     if (!copyNegativeQuantity || element.Ilosc < 0)
                     {
-                        CDNHlmn.IElementHaMag element_2 = (CDNHlmn.IElementHaMag)dokument_FA_elementy.AddNew(null);
+                        CDNHlmn.IElementHaMag element_2 = (CDNHlmn.IElementHaMag)dokument_Docelowy_elementy.AddNew(null);
 
                         element_2.TowarID = element.TowarID;
                         // Runs after TowarID is set and before quantity and prices, so the copied
@@ -794,11 +794,11 @@ namespace ZenneRel
                         {
                             // Reads the item's price for the price number outputPriceTypeLp. If
                             // there is no such row, the line keeps its recalculated price.
-                            string query3 = $"select top 1 twc_wartosc from  [CDN].[TwrCeny] where [TwC_TwrID] ={element_2.TowarID}  and TwC_TwCNumer ={outputPriceTypeLp}";
-                            DataTable data3 = sqlQuery(query3);
-                            if (data3.Rows.Count > 0)
+                            string query = $"select top 1 twc_wartosc from  [CDN].[TwrCeny] where [TwC_TwrID] ={element_2.TowarID}  and TwC_TwCNumer ={outputPriceTypeLp}";
+                            DataTable data = sqlQuery(query);
+                            if (data.Rows.Count > 0)
                             {
-                                element_2.CenaWWD = (decimal)data3.Rows[0][0];
+                                element_2.CenaWWD = (decimal)data.Rows[0][0];
                             }
                         }
                     }
@@ -806,8 +806,8 @@ namespace ZenneRel
 
                 session.Save();
 
-                documentResultId = dokument_FA.ID;
-                generatedDocumentNumber = dokument_FA.NumerPelny;
+                documentResultId = dokument_Docelowy.ID;
+                generatedDocumentNumber = dokument_Docelowy.NumerPelny;
             }
             catch (Exception)
             {

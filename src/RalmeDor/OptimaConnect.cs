@@ -115,7 +115,7 @@ namespace RalmeDor
 
         public static DataTable getWZDocumentByDPDWaybill(string waybill, ZenneRelService connectService)
         {
-            var query1 = @"SELECT TOP 1 TrN_NumerPelny, TrN_TrNID, TrN_FaId, DAt_WartoscTxt, TrN_Bufor, TrN_RazemBrutto, Pod_Kod, TrN_TypDokumentu 
+            var query = @"SELECT TOP 1 TrN_NumerPelny, TrN_TrNID, TrN_FaId, DAt_WartoscTxt, TrN_Bufor, TrN_RazemBrutto, Pod_Kod, TrN_TypDokumentu 
                             FROM CDN.TraNag
                             JOIN CDN.DokAtrybuty ON TrN_TrNID = DAt_TrNId AND DAt_Kod = @attributeCode
                             JOIN CDN.PodmiotyView ON TrN_PodID = Pod_PodId AND TrN_PodmiotTyp = Pod_PodmiotTyp
@@ -124,16 +124,16 @@ namespace RalmeDor
             parameters.Add(new SqlParameter("@attributeCode", (object)AttributeCode_DPD_WAYBILL ?? string.Empty));
             parameters.Add(new SqlParameter("@waybill", (object)waybill ?? string.Empty));
 
-            return connectService.sqlQuery2(query1, parameters);
+            return connectService.sqlQuery2(query, parameters);
         }
 
         public static bool isDocuemntUnsettled(int documentId, ZenneRelService connectService)
         {
-            var query1 = @"SELECT TOP 1 BZd_Rozliczono
+            var query = @"SELECT TOP 1 BZd_Rozliczono
                             FROM CDN.BnkZdarzenia
                             WHERE BZd_DokumentID = {0} AND BZd_DokumentTyp =1 AND BZd_Rozliczono=1";
-            query1 = string.Format(query1, documentId);
-            var result = connectService.sqlQuery(query1);
+            query = string.Format(query, documentId);
+            var result = connectService.sqlQuery(query);
             return result != null && result.Rows.Count == 1;
         }
 
@@ -344,9 +344,9 @@ namespace RalmeDor
                 document.BlokadaGeneracjiPlatnosciPrzyZapisie(1);
                 session.Save();
             }
-            catch (Exception dt)
+            catch (Exception ex)
             {
-                Console.WriteLine(dt.Message);
+                Console.WriteLine(ex.Message);
                 throw;
             }
             return true;
@@ -491,13 +491,13 @@ namespace RalmeDor
 
                 DataSet ds = new DataSet();
 
-                var qu = new SqlDataAdapter(query, connection);
+                var adapter = new SqlDataAdapter(query, connection);
                 if (parameters != null)
                 {
-                    qu.SelectCommand.Parameters.AddRange(parameters.ToArray());
+                    adapter.SelectCommand.Parameters.AddRange(parameters.ToArray());
                 }
-                qu.SelectCommand.CommandTimeout = 900;
-                qu.Fill(ds);
+                adapter.SelectCommand.CommandTimeout = 900;
+                adapter.Fill(ds);
                 return ds.Tables[0];
             }
             finally
@@ -533,17 +533,17 @@ namespace RalmeDor
 
                 DataSet ds = new DataSet();
 
-                var qu = new SqlDataAdapter(query, conn);
+                var adapter = new SqlDataAdapter(query, conn);
                 if (parametersDic != null)
                 {
                     foreach (var par in parametersDic)
                     {
-                        qu.SelectCommand.Parameters.Add(new SqlParameter(par.Key.StartsWith("@") ? par.Key : "@" + par.Key, par.Value));
+                        adapter.SelectCommand.Parameters.Add(new SqlParameter(par.Key.StartsWith("@") ? par.Key : "@" + par.Key, par.Value));
                     }
                 }
 
-                qu.SelectCommand.CommandTimeout = 900;
-                qu.Fill(ds);
+                adapter.SelectCommand.CommandTimeout = 900;
+                adapter.Fill(ds);
                 return ds.Tables[0];
             }
             finally
