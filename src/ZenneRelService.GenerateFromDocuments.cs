@@ -153,17 +153,17 @@ namespace ZenneRel
             // Finds the generated document by TrN_FaId pointing at the source. The result id and
             // kind are taken from that row only when the service returned id 0; the full number is
             // always taken from it.
-            var data2 = sqlQuery(queryForGeneratedDocument, parameters);
-            if (data2 != null && data2.Rows.Count > 0)
+            var generatedDocumentData = sqlQuery(queryForGeneratedDocument, parameters);
+            if (generatedDocumentData != null && generatedDocumentData.Rows.Count > 0)
             {
                 if (resultID == 0)
                 {
                     // If several documents point at the same source, the first returned row is
                     // used, in whatever order the database returns it.
-                    resultID = data2.Rows[0].Field<int>("TrN_TrNID");
-                    rodzajDokumentu = data2.Rows[0].Field<int>("TrN_Rodzaj");
+                    resultID = generatedDocumentData.Rows[0].Field<int>("TrN_TrNID");
+                    rodzajDokumentu = generatedDocumentData.Rows[0].Field<int>("TrN_Rodzaj");
                 }
-                numerPelny = data2.Rows[0].Field<string>("TrN_NumerPelny");
+                numerPelny = generatedDocumentData.Rows[0].Field<string>("TrN_NumerPelny");
             }
 
             else
@@ -248,15 +248,15 @@ namespace ZenneRel
                 new SqlParameter("@DocumentIdFA",paId)
             };
 
-            var data2 = sqlQuery(queryForGeneratedDocument, parameters);
-            if (data2 != null && data2.Rows.Count > 0)
+            var generatedDocumentData = sqlQuery(queryForGeneratedDocument, parameters);
+            if (generatedDocumentData != null && generatedDocumentData.Rows.Count > 0)
             {
                 if (resultID == 0)
                 {
-                    resultID = data2.Rows[0].Field<int>("TrN_TrNID");
-                    rodzajDokumentu = data2.Rows[0].Field<int>("TrN_Rodzaj");
+                    resultID = generatedDocumentData.Rows[0].Field<int>("TrN_TrNID");
+                    rodzajDokumentu = generatedDocumentData.Rows[0].Field<int>("TrN_Rodzaj");
                 }
-                numerPelny = data2.Rows[0].Field<string>("TrN_NumerPelny");
+                numerPelny = generatedDocumentData.Rows[0].Field<string>("TrN_NumerPelny");
             }
 
             else
@@ -763,42 +763,42 @@ namespace ZenneRel
                     // negative lines do.
                     if (!copyNegativeQuantity || element.Ilosc < 0)
                     {
-                        CDNHlmn.IElementHaMag element_2 = (CDNHlmn.IElementHaMag)dokument_Docelowy_elementy.AddNew(null);
+                        CDNHlmn.IElementHaMag element_Docelowy = (CDNHlmn.IElementHaMag)dokument_Docelowy_elementy.AddNew(null);
 
-                        element_2.TowarID = element.TowarID;
+                        element_Docelowy.TowarID = element.TowarID;
                         // Runs after TowarID is set and before quantity and prices, so the copied
                         // values are written over what the recalculation fills in from the item
                         // card.
-                        element_2.WywolajPrzeliczAgregaty();
-                        element_2.TowarOpis = element.TowarOpis;
+                        element_Docelowy.WywolajPrzeliczAgregaty();
+                        element_Docelowy.TowarOpis = element.TowarOpis;
 
                         if (copyNegativeQuantity)
                         {
-                            element_2.Ilosc = Math.Abs(element.Ilosc);
-                            element_2.IloscJM = Math.Abs(element.IloscJM);
+                            element_Docelowy.Ilosc = Math.Abs(element.Ilosc);
+                            element_Docelowy.IloscJM = Math.Abs(element.IloscJM);
                         }
                         else
                         {
-                            element_2.Ilosc = element.Ilosc;
-                            element_2.IloscJM = element.IloscJM;
+                            element_Docelowy.Ilosc = element.Ilosc;
+                            element_Docelowy.IloscJM = element.IloscJM;
                         }
 
                         // Copying prices takes precedence over outputPriceTypeLp. If neither is
                         // given, the line keeps the price the recalculation gave it.
                         if (copyPrices)
                         {
-                            element_2.CenaWWD = element.CenaWWD;
-                            element_2.Cena0WD = element.Cena0WD;
+                            element_Docelowy.CenaWWD = element.CenaWWD;
+                            element_Docelowy.Cena0WD = element.Cena0WD;
                         }
                         else if (outputPriceTypeLp != null)
                         {
                             // Reads the item's price for the price number outputPriceTypeLp. If
                             // there is no such row, the line keeps its recalculated price.
-                            string query = $"select top 1 twc_wartosc from  [CDN].[TwrCeny] where [TwC_TwrID] ={element_2.TowarID}  and TwC_TwCNumer ={outputPriceTypeLp}";
+                            string query = $"select top 1 twc_wartosc from  [CDN].[TwrCeny] where [TwC_TwrID] ={element_Docelowy.TowarID}  and TwC_TwCNumer ={outputPriceTypeLp}";
                             DataTable data = sqlQuery(query);
                             if (data.Rows.Count > 0)
                             {
-                                element_2.CenaWWD = (decimal)data.Rows[0][0];
+                                element_Docelowy.CenaWWD = (decimal)data.Rows[0][0];
                             }
                         }
                     }
