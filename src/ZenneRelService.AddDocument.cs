@@ -154,7 +154,7 @@ namespace ZenneRel
                                 !aocsDocument.Kontrahent.DokumentLiczonyOd.HasValue))
                             {
                                 // Algorithm 0 means net, and anything else is read as gross.
-                                aocsDocument.dokumentOdNetto = o_iKontrahent.Algorytm == 0; // = 0 - Netto, = 1 - brutto
+                                aocsDocument.dokumentOdNetto = o_iKontrahent.Algorytm == (int)DokumentLiczonyOdTypes.Netto; // = 0 - Netto, = 1 - brutto
                             }
                         }
                     }

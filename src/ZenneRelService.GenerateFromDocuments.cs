@@ -672,11 +672,11 @@ namespace ZenneRel
                 {
                     throw new Exception($"Brak dokumentu id: {documentId}");
                 }
-                if (dokument_Zrodlowy.Bufor == -1)
+                if (dokument_Zrodlowy.Bufor == (int)DocumentStates.anulowany)
                 {
                     throw new Exception("Dokument anulowany");
                 }
-                if (dokument_Zrodlowy.Bufor == 1)
+                if (dokument_Zrodlowy.Bufor == (int)DocumentStates.bufor)
                 {
                     throw new Exception("Dokument w buforze");
                 }
@@ -698,7 +698,7 @@ namespace ZenneRel
 
                     dokument_Docelowy.Rodzaj = rodzaj;
                     dokument_Docelowy.TypDokumentu = typDokumentu;
-                    dokument_Docelowy.Bufor = 1; // dokument trafia do bufora, do księgowania
+                    dokument_Docelowy.Bufor = (int)DocumentStates.bufor; // dokument trafia do bufora, do księgowania
                 }
 
                 dokument_Docelowy.Podmiot = dokument_Zrodlowy.Podmiot;
