@@ -217,8 +217,8 @@ namespace ZenneRel
                 {
                     // The rate type is looked up by ID, using the numeric value of the TypKursu
                     // enum.
-                    var typKursu = (CDNHeal.TypyKursowWalut)SesjaAddDocument.CreateObject("CDN.TypyKursowWalut", null);
-                    o_iDokument.TypKursuWaluty = (CDNHeal.TypKursuWaluty)typKursu[
+                    var typyKursow = (CDNHeal.TypyKursowWalut)SesjaAddDocument.CreateObject("CDN.TypyKursowWalut", null);
+                    o_iDokument.TypKursuWaluty = (CDNHeal.TypKursuWaluty)typyKursow[
                         string.Format("WKu_WKuID = '{0}'", (int)aocsDocument.TypKursu.Value)
                         ];
                 }

@@ -439,11 +439,11 @@ namespace ZenneRel
                     towar.PrdID = aocsArticle.ProducentId.Value;
                 } else {
                     if (!string.IsNullOrWhiteSpace(aocsArticle.ProducentAkronim)) {
-                        IProducent producenci = (IProducent)((CDNBase.ICollection)session.CreateObject("CDN.Producenci", null))["Prd_Kod = '" + aocsArticle.ProducentAkronim.Replace("'", "''") + "'"];
-                        if (producenci == null) {
+                        IProducent producent = (IProducent)((CDNBase.ICollection)session.CreateObject("CDN.Producenci", null))["Prd_Kod = '" + aocsArticle.ProducentAkronim.Replace("'", "''") + "'"];
+                        if (producent == null) {
                             throw new Exception(string.Format("Nie odnaleziono producenta o akronimie '{0}'", aocsArticle.ProducentAkronim));
                         }
-                        towar.PrdID = producenci.ID;
+                        towar.PrdID = producent.ID;
                     }
                 }
 
@@ -743,11 +743,11 @@ namespace ZenneRel
                     towar.PrdID = aocsArticle.ProducentId.Value;
                 } else {
                     if (!string.IsNullOrWhiteSpace(aocsArticle.ProducentAkronim)) {
-                        var producenci = (IProducent)((CDNBase.ICollection)session.CreateObject("CDN.Producenci", null))["Prd_Kod = '" + aocsArticle.ProducentAkronim.Replace("'", "''") + "'"];
-                        if (producenci == null) {
+                        var producent = (IProducent)((CDNBase.ICollection)session.CreateObject("CDN.Producenci", null))["Prd_Kod = '" + aocsArticle.ProducentAkronim.Replace("'", "''") + "'"];
+                        if (producent == null) {
                             throw new Exception(string.Format("Nie odnaleziono producenta o akronimie '{0}'", aocsArticle.ProducentAkronim));
                         }
-                        towar.PrdID = producenci.ID;
+                        towar.PrdID = producent.ID;
                     }
                 }
                 #endregion
